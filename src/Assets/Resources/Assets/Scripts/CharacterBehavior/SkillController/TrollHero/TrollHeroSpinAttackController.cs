@@ -1,0 +1,210 @@
+using UnityEngine;
+using System.Collections;
+
+public sealed class TrollHeroSpinAttackController : BaseSkillController, IAnimationModuleListener
+{
+    private TrollHeroSpinAttackData _skillData;         // 스킬 데이터
+
+    private void OnDestroy()
+    {
+        ReleaseSelf();
+    }
+
+    public override void ReleaseSelf()
+    {
+        base.ReleaseSelf();
+
+        _skillData = null;
+    }
+
+    public override void Init(CharacterBehaviorController invokerController, ActiveSkillSet skillSet)
+    {
+        BaseInit(invokerController, skillSet);
+
+        InitSkillData();
+        InitEffect();
+        InitSendingData();
+    }
+
+    private void InitSkillData()
+    {
+        _skillData = (TrollHeroSpinAttackData)_skillSet.skillData;          // 스킬 데이터 얻기
+
+        _skillData.invokableTarget = SkillInvokableTarget.None;         // 스킬을 실행시킬 것이 없다.
+        _skillData.effectiveRangeType = SkillEffectiveRangeType.Around;     // 주변에 영향을 끼치는 스킬
+    }
+
+    private void InitEffect()
+    {
+        _effects = new EffectExecuter[1];
+        _effects[0] = new EffectExecuter(EffectId.TrollHeroSpinAttackRun, 0f, 0f);
+    }
+
+    private void InitSendingData()
+    {
+        _sendingData = new InvokerData(_invokerController, InvokerDataType.Attacking);
+
+        // 상태 변화 (체력)
+        ConditionEffectData conditionData = new ConditionEffectData(ConditionEffectType.Status, StatusType.CurrentHp, 0f, 0f);
+        _sendingData.conditionEffectList.Add(conditionData);
+
+        _sendingData.damageMotion = true;
+    }
+
+    private void SetSendingData()
+    {
+        // 상태 변화 (체력 - _skillData.damageMultiple)
+        float damage = _statusData.totalAtk;
+        damage *= _skillData.damageMultiple;
+        damage *= -1f;
+
+        _sendingData.conditionEffectList[0].effectValue = damage;
+        _sendingData.conditionEffectList[0].valueType = ApplicationValueType.Constant;
+    }
+
+    public override void Invoke(Transform target, IBehaviorModuleListener listener)
+    {
+        _invokerController.StartSkill(_invokerController, _skillData.skillId, _skillEntryNumber, _isUnbeatable);
+
+        _behaviorListener = listener;
+
+        _currentAnimation = 0;
+
+        _attackModule.Pause();		// 일시정지
+        _moveModule.Stop();
+
+        PlayAnimation();
+
+        if (_behaviorListener != null)
+        {
+            _behaviorListener.StartSkill(_invokerController, _skillData.skillId, _skillEntryNumber, _isUnbeatable);
+        }
+    }
+
+    private void PlayAnimation()
+    {
+        if (_currentAnimation < _aniDataArray.Length)
+        {
+            int direction = CommonMethod.CheckDirection(_invokerTransform.localScale.x);
+            _invokerController.ChangeDirection(direction);
+
+            _animationModule.Play(_aniDataArray[_currentAnimation], this as IAnimationModuleListener);
+
+            _currentAnimation++;
+        }
+        else
+        {
+            EndSkill();
+        }
+    }
+
+    protected override void EndSkill()
+    {
+        _currentAnimation = 0;
+
+        base.StopAllCoroutines();
+        _invokerController.CompleteSkill(_invokerController, skillData.skillId);
+
+        if (_behaviorListener != null)
+        {
+            _behaviorListener.CompleteSkill(_invokerController, _skillData.skillId);
+        }
+    }
+
+    private void ShowEffect()
+    {
+        int direction = CommonMethod.CheckDirection(_invokerTransform.localScale.x);
+        Vector3 position = _invokerTransform.position;
+        Vector3 scale = _invokerTransform.localScale;
+
+        _effects[0].Show(position, scale, direction, _invokerRenderer.depth - 1, null);
+    }
+
+    private void ShowHitEffect(CharacterBehaviorController target)
+    {
+        if (_skillData.flashEffect == true)
+        {
+            ImageEffect.instance.ScreenFlash(FLASH_INTENSITY);
+        }
+
+        if (_skillData.shakeEffect == true)
+        {
+            ImageEffect.instance.ScreenShaken(12);
+        }
+
+        int effectIndex = Random.Range(0, _attackModule.hitEffects.Length);
+        int direction = CommonMethod.CheckDirection(_invokerTransform.localScale.x);
+
+        Vector3 position = target.selfTransform.position;
+        position.y += target.selfCollider.center.y * target.selfTransform.localScale.y;
+
+        _attackModule.hitEffects[effectIndex].Show(position, direction, target.selfRenderer.depth - 1, null);
+    }
+
+    private IEnumerator CheckCollision()
+    {
+        SetSendingData();
+
+        while (true)
+        {
+            float halfRangeX = _skillData.effectiveRangeX;
+            float halfRangeY = _skillData.effectiveRangeY;
+            float rangeCenterX = _invokerTransform.position.x;
+            float rangeCenterY = _invokerTransform.position.y;
+
+            CharacterBehaviorController[] targets = _invokerController.stageManager.GetOpponentCharacterList(_invokerController.belongForceType);
+
+            for (int i = 0; i < targets.Length; i++)
+            {
+                float distanceX = Mathf.Abs(rangeCenterX - targets[i].selfTransform.position.x);
+                float distanceY = Mathf.Abs(rangeCenterY - targets[i].selfTransform.position.y);
+
+                if (distanceX > halfRangeX + targets[i].halfSizeX
+                    || distanceY > halfRangeY + targets[i].halfSizeY)
+                {
+                    targets[i] = null;
+                    continue;
+                }
+
+                if (targets[i].IsAvailableTarget())
+                {
+                    ShowHitEffect(targets[i]);
+
+                    targets[i].OnHit(_sendingData);
+                }
+
+                targets[i] = null;
+            }
+
+            targets = null;
+
+            yield return new WaitForSeconds(_skillData.hitInterval);
+        }
+    }
+
+    #region Interface
+
+    public void ReceiveAnimationEvent(CherryAnimationEvent evt, CherryAnimationData aniData)
+    {
+        switch (evt.eventType)
+        {
+            case CherryEventType.End:
+                PlayAnimation();
+                break;
+
+            case CherryEventType.Effect:
+                ShowEffect();
+                break;
+
+            case CherryEventType.Collision:
+                StartCoroutine(CheckCollision());
+                break;
+
+            case CherryEventType.Bounding:
+                StopAllCoroutines();
+                break;
+        }
+    }
+
+    #endregion
+}

@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public class DREndingData {
+  public StoryTellerType _type;
+
+  public DREndingData() {}
+
+  public void ReleaseSelf() {}
+}

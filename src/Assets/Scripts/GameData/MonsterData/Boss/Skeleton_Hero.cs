@@ -1,0 +1,30 @@
+using System;
+
+[Serializable]
+public sealed class SkeletonHeroData : BaseCharacterData
+{
+	private SkeletonHeroData(SkeletonHeroData original)	// 3단계 방식
+	{
+		DeepCopyData(original);
+	}
+
+	public void Init()
+	{
+		_mercenaryId = MercenaryId.None;
+		_size = ObjectSizeType.XL;
+		_characterType = CharacterType.Skeleton_Hero;
+		_classType = ClassType.None;
+		_gradeType = GradeType.Unique;
+		_sexType = SexType.Male;
+		_attackRangeType = AttackRangeType.Melee;
+		_rangeHitType = RangeHitType.None;
+		_cloneAvailable = true;
+		_isBoss = true;
+		base.Init();
+	}
+
+	public override BaseCharacterData Clone()
+	{
+		return new SkeletonHeroData(this);
+	}
+}

@@ -1,0 +1,30 @@
+using System;
+
+// Troll_Swordman
+[Serializable]
+public sealed class TrollSwordmanData : BaseCharacterData
+{
+	private TrollSwordmanData(TrollSwordmanData original)	// 3단계 방식
+	{
+		DeepCopyData(original);
+	}
+
+	public void Init()
+	{
+		_mercenaryId = MercenaryId.None;
+		_size = ObjectSizeType.M;
+		_characterType = CharacterType.Troll_Swordman;
+		_classType = ClassType.Swordman;
+		_gradeType = GradeType.Normal;
+		_sexType = SexType.Male;
+		_attackRangeType = AttackRangeType.Melee;
+		_rangeHitType = RangeHitType.None;
+		_cloneAvailable = true;
+		base.Init();
+	}
+
+	public override BaseCharacterData Clone()
+	{
+		return new TrollSwordmanData(this);
+	}
+}// class TrollSwordmanData

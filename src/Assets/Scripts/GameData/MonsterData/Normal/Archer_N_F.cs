@@ -1,0 +1,30 @@
+using System;
+
+// Archer_N_F
+[Serializable]
+public sealed class ArcherNormalData : BaseCharacterData
+{
+	private ArcherNormalData(ArcherNormalData original)	// 3단계 방식
+	{
+		DeepCopyData(original);
+	}
+
+	public void Init()
+	{
+		_mercenaryId = MercenaryId.None;
+		_size = ObjectSizeType.S;
+		_characterType = CharacterType.Archer_N_F;
+		_classType = ClassType.Archer;
+		_gradeType = GradeType.Normal;
+		_sexType = SexType.Female;
+		_attackRangeType = AttackRangeType.Range;
+		_rangeHitType = RangeHitType.Projectile;
+		_cloneAvailable = true;
+		base.Init();
+	}
+
+	public override BaseCharacterData Clone()
+	{
+		return new ArcherNormalData(this);
+	}
+}// class ArcherNormalData

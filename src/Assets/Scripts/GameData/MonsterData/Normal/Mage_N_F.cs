@@ -1,0 +1,30 @@
+using System;
+
+// Mage_N_F
+[Serializable]
+public sealed class MageNormalData : BaseCharacterData
+{
+	private MageNormalData(MageNormalData original)	// 3단계 방식
+	{
+		DeepCopyData(original);
+	}
+
+	public void Init()
+	{
+		_mercenaryId = MercenaryId.None;
+		_size = ObjectSizeType.S;
+		_characterType = CharacterType.Mage_N_F;
+		_classType = ClassType.Mage;
+		_gradeType = GradeType.Normal;
+		_sexType = SexType.Female;
+		_attackRangeType = AttackRangeType.Range;
+		_rangeHitType = RangeHitType.Projectile;
+		_cloneAvailable = true;
+		base.Init();
+	}
+
+	public override BaseCharacterData Clone()
+	{
+		return new MageNormalData(this);
+	}
+}// class MageNormalData

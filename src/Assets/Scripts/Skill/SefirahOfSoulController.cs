@@ -1,0 +1,195 @@
+using System;
+using UnityEngine;
+
+/* 데이터 클래스*/
+[Serializable]
+public sealed class SefirahOfSoulData : BaseActiveSkillData
+{
+	[SerializeField]
+	float _powerUpPercent;
+
+	[SerializeField]
+	float _attackSpdUpPercent;
+
+	[SerializeField]
+	float _continuanceTime;		//지속시간
+
+	public SefirahOfSoulData()		{}
+
+	public float powerUpPercent {
+		get { return _powerUpPercent; }
+	}
+	
+	public float attackSpdUpPercent {
+		get { return _attackSpdUpPercent; }
+	}
+
+	public float continuanceTime {
+		get { return _continuanceTime; }
+	}
+
+
+	public override void Init()
+	{
+		_skillId = SkillId.A080_SefirahOfSoul;
+		_nameKey = _skillId.GetStringValue();
+		_descriptionKey = _skillId.GetStringValue() + "_D";
+		_skillSpriteIndex = 0;
+	}
+}
+
+public sealed class SefirahOfSoulController : BaseSkillController, IAnimationModuleListener //발동 유닛
+{
+	SefirahOfSoulData _skillData;
+
+	//상속 메서드: Mono
+	void OnDestroy()
+	{
+		ReleaseSelf();
+	}
+
+	//상속 메서드: BaseSkillController
+	public override void ReleaseSelf ()
+	{
+		base.ReleaseSelf ();
+		_skillData = null;
+	}
+
+	//상속 메서드: BaseSkillController
+	/*** 스킬 초기화 ***/
+	public override void Init(CharacterBehaviorController invokerController, ActiveSkillSet skillSet)
+	{
+		BaseInit (invokerController, skillSet);
+
+		InitSkillData ();
+		InitEffect ();
+		InitSendingData ();
+	}
+
+	//로컬 메서드: Init
+	void InitSkillData()
+	{
+		_skillData = (SefirahOfSoulData)_skillSet.skillData;
+
+		_skillData.invokableTarget = SkillInvokableTarget.None;
+		_skillData.effectiveRangeType = SkillEffectiveRangeType.Self;
+	}
+
+	//로컬 메서드: Init
+	void InitEffect()
+	{
+		_effects = new EffectExecuter[2];
+		_effects[0] = new EffectExecuter (EffectId.SefirahOfSoulRun, 0, 0);
+		_effects[1] = new EffectExecuter (EffectId.SefirahOfSoulBuff, 0, 0);
+
+		EffectData effectdata = EffectDataPool.instance.GetEffectData (EffectId.SefirahOfSoulBuff);
+		effectdata.length = _skillData.continuanceTime;
+	}
+
+	//로컬 메서드: Init
+	void InitSendingData()
+	{
+		_sendingData = new InvokerData (_invokerController, InvokerDataType.Support);
+
+		ConditionEffectData conditionEffectData = null;
+
+		conditionEffectData = new ConditionEffectData(ConditionEffectType.Status, StatusType.Attack, _skillData.continuanceTime, 0f);
+		conditionEffectData.effectExecuter = _effects[1];
+		_sendingData.conditionEffectList.Add(conditionEffectData);
+
+		conditionEffectData = new ConditionEffectData(ConditionEffectType.Status, StatusType.AttackSpeed, _skillData.continuanceTime, 0f);
+		_sendingData.conditionEffectList.Add(conditionEffectData);
+
+		SetSendingData ();
+	}
+
+	//로컬 메서드: InitSendingData
+	void SetSendingData()
+	{
+		//계산하여 _sendingData에 반영
+		float percent = _skillData.powerUpPercent;		
+		_sendingData.conditionEffectList[0].effectValue = percent;
+		_sendingData.conditionEffectList[0].valueType = ApplicationValueType.Percent;
+
+		percent = _skillData.attackSpdUpPercent;
+		_sendingData.conditionEffectList[1].effectValue = percent;
+		_sendingData.conditionEffectList[1].valueType = ApplicationValueType.Percent;
+
+		_sendingData.isforced = true;
+	}
+
+	//상속 메서드: BaseSkillController
+	public override void Invoke(Transform target, IBehaviorModuleListener listener)
+	{
+		_invokerController.StartSkill(_invokerController, _skillData.skillId, _skillEntryNumber, _isUnbeatable);
+
+		_behaviorListener = listener;
+		_currentAnimation = 0;
+
+		_attackModule.Pause();
+		_moveModule.Pause ();
+		PlayAnimation ();
+
+		if (_behaviorListener != null) {
+			_behaviorListener.StartSkill(_invokerController, _skillData.skillId, _skillEntryNumber, _isUnbeatable);
+		}
+	}
+
+	//로컬 메서드: Invoke
+	void PlayAnimation()
+	{
+		if (_currentAnimation < _aniDataArray.Length) {
+			int direction = CommonMethod.CheckDirection(_invokerTransform.localScale.x);
+			_invokerController.ChangeDirection(direction);
+
+			_animationModule.Play(_aniDataArray[_currentAnimation], (IAnimationModuleListener)this);
+			_currentAnimation ++;
+		} else {
+			EndSkill();
+		}
+	}
+
+	void ShowEffect()
+	{	
+		_effects [0].Show (new Vector3 (0, 0, 0), _invokerController.selfTransform);
+	}
+
+	void CheckCollision()
+	{
+		if (_skillData.flashEffect) {
+			ImageEffect.instance.ScreenFlash(FLASH_INTENSITY);
+		}
+		if (_skillData.shakeEffect) {
+			ImageEffect.instance.ScreenShaken(12f);
+		}
+		SetSendingData ();
+		_invokerController.OnHit (_sendingData); 
+	}
+	
+	//상속 메서드: Skill
+	protected override void EndSkill()
+	{
+		_currentAnimation = 0;
+
+		_invokerController.CompleteSkill (_invokerController, skillData.skillId);
+
+		if (_behaviorListener != null) {
+			_behaviorListener.CompleteSkill(_invokerController, _skillData.skillId);
+		}
+	}
+
+	//상속 메서드: IAnimationModuleListener
+	public void ReceiveAnimationEvent(CherryAnimationEvent evt, CherryAnimationData aniData)
+	{
+		switch (evt.eventType) {
+			case CherryEventType.End:			PlayAnimation();
+												break;
+
+			case CherryEventType.Effect:		ShowEffect ();
+												break;
+			
+			case CherryEventType.Collision:		CheckCollision ();
+												break;
+		}
+	}
+}

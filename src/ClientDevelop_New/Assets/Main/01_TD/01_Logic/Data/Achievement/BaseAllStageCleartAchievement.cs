@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// 全ステージクリア実績
+/// </summary>
+public abstract class BaseAllStageCleartAchievement : BaseAchievementData
+{
+	//=========================================================================
+	//  Constructor
+	//=========================================================================
+	protected BaseAllStageCleartAchievement() {}
+
+	//=========================================================================
+	//  Init / Release
+	//=========================================================================
+	//---------------------------------------
+	//	Init
+	//---------------------------------------
+	public override void Init()
+	{
+	    _type = AchievementType.AllStageClear;
+		base.Init();
+	}
+	//=========================================================================
+	//	Functions
+	//=========================================================================
+	//---------------------------------------
+	//	CheckAchievement
+	//---------------------------------------
+	public AchievementStateType CheckAchievement()
+	{
+		if (AchievementStateType.UnClear == _achievementState)
+		{
+			int clearCount = GameManager.instance.currentProfile._clearStageCountTotal;
+			if (68 <= clearCount)
+			{
+				_achievementState = AchievementStateType.Clear;
+				GameManager.instance.SetAchievementState(_id, _achievementState);
+			}
+			float percentage = (clearCount * 100.0f) / 68.0f;
+			GameCenterAdaptor.instance.UpdateAchievement(_id, percentage);
+		}
+		return _achievementState;
+	}
+}

@@ -1,0 +1,82 @@
+using UnityEngine;
+
+/// <summary>
+/// SpecialClearAch01.
+/// </summary>
+[System.Serializable]
+public sealed class SpecialClearAch01 : BaseSpecialClearAchievement
+{
+	//=========================================================================
+	//	Constant
+	//=========================================================================
+	//---------------------------------------
+	//	SerializeField
+	//---------------------------------------
+	[SerializeField]
+	CurrencyReward	_reward;
+
+	//=========================================================================
+	//	Init / Release
+	//=========================================================================
+	//---------------------------------------
+	//	Init
+	//---------------------------------------
+	public override void Init()
+	{
+		_id = AchievementId.SpecialClearAch01;
+		_titleKey = "SpecialClearAch01";
+		_baseReward = _reward;
+		_reward.Init();
+		base.Init();
+	}
+	//---------------------------------------
+	//	ReleaseSelf
+	//---------------------------------------
+	public override void ReleaseSelf()
+	{
+		base.ReleaseSelf();
+		
+		_reward = null;
+	}
+	//=========================================================================
+	//	Functions
+	//=========================================================================
+	protected override string GetDescription()
+	{
+		string description = TextManager.GetText("SpecialClearAch01_D");
+		return description;
+	}
+	//---------------------------------------
+	//	CheckAchievement
+	//---------------------------------------
+	public override AchievementStateType CheckAchievement(CharacterBehaviorController[] entry)
+	{
+		// 未クリア
+		if (AchievementStateType.UnClear == _achievementState)
+		{
+			GameSceneParamData	currentSceneData	= GameManager.instance.currentSceneData;
+			int					LVG01Number			= 6;
+
+			if (LVG01Number == currentSceneData.mainNum)
+			{
+				int entryCount = 0;
+				for (int loop = 0, max = entry.Length; loop < max; loop++)
+				{
+					CharacterBehaviorController behavior = entry[loop];
+					if (null != behavior)
+					{
+						entryCount++;
+					}
+				}
+
+				if (1 == entryCount)
+				{
+					_achievementState = AchievementStateType.Clear;
+					GameManager.instance.SetAchievementState(_id, _achievementState);
+					GameCenterAdaptor.instance.UpdateAchievement(_id, 100.0f);
+				}
+			}
+		}
+		return _achievementState;
+	}
+}

@@ -1,0 +1,81 @@
+using UnityEngine;
+
+/// <summary>
+/// SpecialClearAch03.
+/// </summary>
+[System.Serializable]
+public sealed class SpecialClearAch03 : BaseSpecialClearAchievement
+{
+	//=========================================================================
+	//	Constant
+	//=========================================================================
+	//---------------------------------------
+	//	SerializeField
+	//---------------------------------------
+	[SerializeField]
+	CurrencyReward	_reward;
+
+	//=========================================================================
+	//	Init / Release
+	//=========================================================================
+	//---------------------------------------
+	//	Init
+	//---------------------------------------
+	public override void Init()
+	{
+		_id = AchievementId.SpecialClearAch03;
+		_titleKey = "SpecialClearAch03";
+		_baseReward = _reward;
+		_reward.Init();
+		base.Init();
+	}
+	//---------------------------------------
+	//	ReleaseSelf
+	//---------------------------------------
+	public override void ReleaseSelf()
+	{
+		base.ReleaseSelf();
+		
+		_reward = null;
+	}
+	//=========================================================================
+	//	Functions
+	//=========================================================================
+	protected override string GetDescription()
+	{
+		string description = TextManager.GetText("SpecialClearAch03_D");
+		return description;
+	}
+	//---------------------------------------
+	//	CheckAchievement
+	//---------------------------------------
+	public override AchievementStateType CheckAchievement(CharacterBehaviorController[] entry)
+	{
+		// 未クリア
+		if (AchievementStateType.UnClear == _achievementState)
+		{
+			GameSceneParamData	currentSceneData	= GameManager.instance.currentSceneData;
+			int					LVG03Number			= 15;
+			if (LVG03Number == currentSceneData.mainNum)
+			{
+				int entryCount = 0;
+				for (int loop = 0, max = entry.Length; loop < max; loop++)
+				{
+					CharacterBehaviorController behavior = entry[loop];
+					if (null != behavior)
+					{
+						entryCount++;
+					}
+				}
+
+				if (1 == entryCount)
+				{
+					_achievementState = AchievementStateType.Clear;
+					GameManager.instance.SetAchievementState(_id, _achievementState);
+					GameCenterAdaptor.instance.UpdateAchievement(_id, 100.0f);
+				}
+			}
+		}
+		return _achievementState;
+	}
+}

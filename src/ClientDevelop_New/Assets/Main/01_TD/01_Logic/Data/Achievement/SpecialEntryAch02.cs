@@ -1,0 +1,81 @@
+using UnityEngine;
+
+/// <summary>
+/// SpecialEntryAch02.
+/// </summary>
+[System.Serializable]
+public sealed class SpecialEntryAch02 : BaseSpecialEntryAchievement
+{
+	//=========================================================================
+	//	Constant
+	//=========================================================================
+	//---------------------------------------
+	//	SerializeField
+	//---------------------------------------
+	[SerializeField]
+	CurrencyReward	_reward;
+
+	//=========================================================================
+	//	Init / Release
+	//=========================================================================
+	//---------------------------------------
+	//	Init
+	//---------------------------------------
+	public override void Init()
+	{
+		_id = AchievementId.SpecialEntryAch02;
+		_titleKey = "SpecialEntryAch02";
+		_baseReward = _reward;
+		_reward.Init();
+		base.Init();
+	}
+	//---------------------------------------
+	//	ReleaseSelf
+	//---------------------------------------
+	public override void ReleaseSelf()
+	{
+		base.ReleaseSelf();
+		
+		_reward = null;
+	}
+	//=========================================================================
+	//	Functions
+	//=========================================================================
+	protected override string GetDescription()
+	{
+		string description = TextManager.GetText("SpecialEntryAch02_D");
+		return description;
+	}
+	//---------------------------------------
+	//	CheckAchievement
+	//---------------------------------------
+	public override AchievementStateType CheckAchievement()
+	{
+		// 未クリア
+		if (AchievementStateType.UnClear == _achievementState)
+		{
+			int maleCount = 0;
+			BuildingProfileData profile = GameManager.instance.currentProfile;
+			MercenaryId[] entryMercenaryIds = profile._entryMercenary;
+			for (int loop = 0, max = entryMercenaryIds.Length; loop < max; loop++)
+			{
+				if (MercenaryId.None == entryMercenaryIds[loop])
+				{
+					continue;
+				}
+				if (SexType.Male == CharacterDataPool.instance.GetCharacterData(entryMercenaryIds[loop]).sexType)
+				{
+					maleCount++;
+				}
+			}
+
+			if (4 == maleCount)
+			{
+				_achievementState = AchievementStateType.Clear;
+				GameManager.instance.SetAchievementState(_id, _achievementState);
+				GameCenterAdaptor.instance.UpdateAchievement(_id, 100.0f);
+			}
+		}
+		return _achievementState;
+	}
+}

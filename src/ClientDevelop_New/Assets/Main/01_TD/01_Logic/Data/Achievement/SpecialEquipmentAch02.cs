@@ -1,0 +1,85 @@
+using UnityEngine;
+
+/// <summary>
+/// SpecialEquipmentAch02.
+/// </summary>
+[System.Serializable]
+public sealed class SpecialEquipmentAch02 : BaseSpecialEquipmentAchievement
+{
+	//=========================================================================
+	//	Constant
+	//=========================================================================
+	//---------------------------------------
+	//	SerializeField
+	//---------------------------------------
+	[SerializeField]
+	CurrencyReward	_reward;
+
+	//=========================================================================
+	//	Init / Release
+	//=========================================================================
+	//---------------------------------------
+	//	Init
+	//---------------------------------------
+	public override void Init()
+	{
+		_id = AchievementId.SpecialEquipmentAch02;
+		_titleKey = "SpecialEquipmentAch02";
+		_baseReward = _reward;
+		_reward.Init();
+		base.Init();
+	}
+	//---------------------------------------
+	//	ReleaseSelf
+	//---------------------------------------
+	public override void ReleaseSelf()
+	{
+		base.ReleaseSelf();
+		
+		_reward = null;
+	}
+	//=========================================================================
+	//	Functions
+	//=========================================================================
+	protected override string GetDescription()
+	{
+		string description = TextManager.GetText("SpecialEquipmentAch02_D");
+		return description;
+	}
+	//---------------------------------------
+	//	CheckAchievement
+	//---------------------------------------
+	public override AchievementStateType CheckAchievement(BaseCharacterData characterData)
+	{
+		// 未クリア
+		if (AchievementStateType.UnClear == _achievementState)
+		{
+			// 遊撃兵
+			if (MercenaryId.None == characterData.mercenaryId)
+			{
+				return _achievementState;
+			}
+
+			// 全ての装備がレアならクリア
+			ItemData[] equippedItems = characterData.equippedItems;
+			int equippedItemLength = equippedItems.Length;
+			bool isClear = true;
+			for (int loop = 0; loop < equippedItemLength; loop++)
+			{
+				if (null == equippedItems[loop] || ItemGradeType.Rare != equippedItems[loop].gradeType)
+				{
+					isClear = false;
+					break;
+				}
+			}
+
+			if (isClear)
+			{
+				_achievementState = AchievementStateType.Clear;
+				GameManager.instance.SetAchievementState(_id, _achievementState);
+				GameCenterAdaptor.instance.UpdateAchievement(_id, 100.0f);
+			}
+		}
+		return _achievementState;
+	}
+}

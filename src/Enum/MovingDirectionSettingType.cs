@@ -1,0 +1,6 @@
+public enum MovingDirectionSetting
+{
+    None = 0,                                                         //아무것도 없음
+    Default,
+    Rotation,
+}

@@ -1,0 +1,7 @@
+public enum NumberType
+{
+    None = 0,
+    Damage,
+    Heal,
+
+}

@@ -1,0 +1,5 @@
+public enum OnOffType
+{
+    On = 0,                                                             
+    Off,
+}

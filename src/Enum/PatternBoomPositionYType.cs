@@ -1,0 +1,6 @@
+public enum PatternBoomPositionY
+{
+    Bottom = 0,
+    Middle,
+    Top,
+}

@@ -1,0 +1,6 @@
+public enum RangeHitType
+{
+    None = 0,
+    Projectile,
+    Instance,
+}

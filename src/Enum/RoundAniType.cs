@@ -1,0 +1,5 @@
+public enum RoundAniType
+{
+    start = 0,
+    standBy,
+}

@@ -1,0 +1,6 @@
+public enum ScrollingDirection
+{
+    Vertical = 0,
+    Horizontal,
+    Both,
+}

@@ -1,0 +1,6 @@
+public enum ScrollingType
+{
+    Sinerp = 0,
+    Hermite,
+    Berp,
+}

@@ -1,0 +1,7 @@
+public enum SelectionPopupType
+{
+    None = 0,
+    Exit,
+    SaveToServer,
+
+}

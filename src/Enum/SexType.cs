@@ -1,0 +1,6 @@
+public enum SexType
+{
+    Male = 0,
+    Female,
+    UnKnown,
+}

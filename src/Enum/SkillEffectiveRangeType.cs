@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum SkillEffectiveRangeType
+{
+	Self = 0,
+    Single,
+    Line,
+    Around,
+    FanShape,
+    All,
+}

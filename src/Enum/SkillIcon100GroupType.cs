@@ -1,0 +1,11 @@
+public enum SkillIcon100GroupType
+{
+    Archer = 0,
+    Assassin,
+    Berserker,
+    Knight,
+    Mage,
+    SwordMan,
+    Wizard,
+    Max,
+}

@@ -1,0 +1,7 @@
+public class DefaultMonsterAIController : BaseMonsterAIController
+{
+	public override void ReleaseSelf()
+	{
+		base.ReleaseSelf();
+	}
+}

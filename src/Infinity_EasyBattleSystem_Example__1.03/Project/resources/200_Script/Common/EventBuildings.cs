@@ -1,0 +1,12 @@
+public enum EventBuildings
+{
+	None = -1,
+	
+	Barrack,
+	Forge,
+	HallOfFame,
+	Pub,
+	BlackMarket,
+	
+	Max,
+}

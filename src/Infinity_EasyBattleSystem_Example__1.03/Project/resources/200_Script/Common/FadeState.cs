@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum FadeState
+{
+	None = 0,
+
+	FadeIn,
+	FadeOut,
+}

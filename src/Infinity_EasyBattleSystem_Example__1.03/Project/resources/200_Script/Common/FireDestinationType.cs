@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+public enum FireDestinationType
+{
+	None = 0,
+	Center,
+	Land,
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public enum FlurryAdPlacement
+{
+	TopLeft,
+	TopCenter,
+	TopRight,
+	Centered,
+	BottomLeft,
+	BottomCenter,
+	BottomRight,
+}

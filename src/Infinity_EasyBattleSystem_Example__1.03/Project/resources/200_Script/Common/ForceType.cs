@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum ForceType
+{
+	Mercenary = 0,
+	Enemy,
+}

@@ -1,0 +1,5 @@
+public enum GameCenterModuleType
+{
+	None = 0,
+	Amazon = 1,
+}

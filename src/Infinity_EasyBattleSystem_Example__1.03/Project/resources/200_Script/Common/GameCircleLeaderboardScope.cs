@@ -1,0 +1,7 @@
+public enum GameCircleLeaderboardScope
+{
+	FriendsAllTime,
+	GlobalAllTime,
+	GlobalDay,
+	GlobalWeek
+}

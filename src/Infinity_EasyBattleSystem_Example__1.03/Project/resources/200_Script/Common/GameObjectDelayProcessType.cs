@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum GameObjectDelayProcessType
+{
+	Enable = 0,
+	Disable,
+	Destroy,
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum GradeType
+{
+	Normal = 0,
+	Rare,
+	Unique,
+	Legend,
+	
+	Max,
+}

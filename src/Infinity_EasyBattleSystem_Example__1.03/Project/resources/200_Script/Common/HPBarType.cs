@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum HPBarType
+{
+	Null = 0,
+	Mercenary = 0,
+	Enemy,
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+public enum HealingType
+{
+	Multiple = 0,
+	Percent,
+	Fixed,
+}

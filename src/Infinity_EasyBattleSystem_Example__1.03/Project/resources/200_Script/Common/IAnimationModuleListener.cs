@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IAnimationModuleListener
+{
+	void ReceiveAnimationEvent( CherryAnimationEvent evt, CherryAnimationData aniData );
+}

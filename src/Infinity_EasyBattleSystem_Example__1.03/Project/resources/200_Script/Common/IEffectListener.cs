@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IEffectListener
+{
+	void ReceiveEffectEvent( CherryAnimationEvent evt, EffectChannelController channel, Transform parent );
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IModalDialogListener
+{
+	void DialogReturnValue( ConfirmDialogButtonType type );
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface ISimpleMovingListener
+{
+	void StartMoving( SimpleMoving movingScript );
+	void EndMoving( SimpleMoving movingScript );
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum IllistHArea {
+	Left = 0,
+	Center,
+	Right,
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum ImageObjectType
+{
+	Sprite = 0,
+	Text,
+}

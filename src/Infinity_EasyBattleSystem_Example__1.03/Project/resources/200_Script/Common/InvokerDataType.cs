@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+public enum InvokerDataType
+{
+	None = 0,
+	Attacking,
+	Support,
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public enum ItemGradeType
+{
+	None = -1,
+	Normal = 0,
+	Rare,
+	Unique,
+	Legend,
+	
+	All,
+}

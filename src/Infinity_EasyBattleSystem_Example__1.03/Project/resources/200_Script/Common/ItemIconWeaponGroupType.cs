@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum ItemIconWeaponGroupType
+{
+	Normal = 0,
+	Rare,
+	Unique,
+	
+	Max,
+}

@@ -1,0 +1,8 @@
+public enum LeaderboradId
+{
+	Arena02BestKillCount,
+	EarnedAchievementPoint,
+	TotalMercenaryLevel,
+	
+	Max,
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum ListCallerType
+{
+	None = 0,
+	Slot,
+	Inven,
+}

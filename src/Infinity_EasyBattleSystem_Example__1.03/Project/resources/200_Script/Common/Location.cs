@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum Location
+{
+	Left = 0,
+	Right,
+	Down,
+	Up,
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum GameUIAssetGroupType
+{
+	ShadowGroup = 0,
+	HPBarGroup,
+	UIObjectGroup,
+	RewardGroup,
+
+	Max,
+}

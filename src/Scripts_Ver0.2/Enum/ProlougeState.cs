@@ -1,0 +1,6 @@
+public enum ProlougeState
+{
+    NonPlay = 0,
+    BattleComplete,
+    DirectionComplete,
+}

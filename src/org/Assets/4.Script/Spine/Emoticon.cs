@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum Emoticon
+{
+    ExclamationMark = 0,
+    QuestionMark = 1,
+}
