@@ -889,7 +889,7 @@ public class GameSceneManager : MonoBehaviour, IBattleTimerCallback, IImageEffec
 	{
 		SegmentTransition(0f, false);
 	}
-	public void SegmentTransition(float waitTime, bool continuousAction)
+	public void SegmentTransition(float waitTime, bool continuousAction = false)
 	{
 		CRLog.Log("SegmentTransition _currentSegmentNumber: " + _currentSegmentNumber);
 		if (_battleTimer != null && _battleTimer.isRunning == true)

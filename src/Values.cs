@@ -83,6 +83,8 @@ public sealed class Values
 	public const string BASIC_FONT_NAME		= "NanumMyungjo";
 	
 	public const int SCROLLING_START_OFFSET	= 15;
+	public const int LEFT	= -1;
+	public const int RIGHT	= 1;
 	
 	public static readonly int[]	UNIT_SHADOW_SIZE	= new int[] {160, 160, 160, 192, 224, 256, 256, 416, 512};
 	

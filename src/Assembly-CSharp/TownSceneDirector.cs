@@ -103,7 +103,7 @@ public class TownSceneDirector : MonoBehaviour, ITouchInterface
 
     void Start()
     {
-        if (!_gameManager.currentProfile._onceScrollingTownStreet && _gameManager.townSceneArea == TownScene.Street)
+        if (!_gameManager.currentProfile._onceScrollingTownStreet && _gameManager.townSceneArea == BuildingType.Street)
         {
             _gameManager.currentProfile._onceScrollingTownStreet = true;
             _townSceneController.BlackOut(0.4f);
@@ -130,7 +130,7 @@ public class TownSceneDirector : MonoBehaviour, ITouchInterface
         }
         else
         {
-            if (_gameManager.townSceneArea != TownScene.Street)
+            if (_gameManager.townSceneArea != BuildingType.Street)
             {
                 return;
             }

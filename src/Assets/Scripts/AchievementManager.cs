@@ -74,7 +74,7 @@ public abstract class BaseCountAchievement : BaseAchievementData
     }
     protected AchievementStateType CheckCount(int currentCount)
     {
-        if (_achievementState == AchievementStateType.Notice)
+        if (_achievementState == AchievementStateType.Close)
         {
             if (currentCount >= _checkCount)
             {

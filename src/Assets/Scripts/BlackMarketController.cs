@@ -287,7 +287,7 @@ public class BlackMarketController : BuildingController
 	
 	public override void PopupButtonDo(PopupButtonType type)
 	{
-		if(type == PopupButtonType.OK)
+		if(type == PopupButtonType.Ok)
 		{
 			_blackMarketListDialog.SetActivate(true, true);
 			_blackMarketListDialog.UpdateMoney();
@@ -313,7 +313,7 @@ public class BlackMarketController : BuildingController
 				CashItemType cashItemType = (CashItemType)_currentViewingElement.index;
 				int sefirahAmount = CRCashItemData.GetAmountOfCashItem(cashItemType);
 				
-				if( CRCashItemData.GetCategoryOfCashItem(cashItemType) == CashItemCategory.Sefirah )
+				if( CRCashItemData.GetCategoryOfCashItem(cashItemType) == CashItemCategory.SefirahBox )
 				{
 					IAPAdaptor.instance.PurchaseProduct(cashItemType);
 					_gameManager.popupFloating = false;

@@ -211,7 +211,7 @@ public class TabDialog : FrameDialog, ITouchInterface, ICoroutineProxy
 	public void CoroutineProxyCallback(string methodName, object paramData)
 	{
 		BlinkData blinkData = new BlinkData((EasyMotion2D.SpriteRenderer)paramData, 
-			0.2f, new Color(0.4f, 0.4f, 0.4f, 1.0f), Color.white, true);
+			0.2f, new Color(0.4f, 0.4f, 0.4f, 1.0f), Color.white, true, null);
 		ImageEffect.instance.Blink(blinkData);
 	}
 

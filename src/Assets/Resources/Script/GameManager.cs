@@ -25,7 +25,7 @@ public class GameManager : MonoBehaviour {
     string _nextSceneName = null;
     static bool _isSceneTransitioned = false;
 
-    SceneType _currentScene = SceneType.NoData;
+    SceneType _currentScene = SceneType.Non;
     BuildingType _townSceneArea = BuildingType.NoData;
     StageSelectAreaType _stageSelectSceneArea = StageSelectAreaType.NoData;
     StageDataCollectionCopy _stageDataCollection = null;
@@ -64,7 +64,7 @@ public class GameManager : MonoBehaviour {
     int _spendedPoint = 0;
     bool _isOpenedAdSite = false;
     bool _isReadyToSpendAdPoint = false;
-    SceneTypeForAd _sceneForAd = SceneTypeForAd.NoAd;
+    SceneTypeForAd _sceneForAd = SceneTypeForAd.None;
 
     Dictionary<string, string> _flurryParam = null;
     float _sceneStartTime = 0f;
@@ -589,7 +589,7 @@ public class GameManager : MonoBehaviour {
             _commonSaveData.UpdateData();
         }
 
-        if (_commonSaveData._language == LanguageType.NoData) {
+        if (_commonSaveData._language == LanguageType.Default) {
             if (Application.systemLanguage == SystemLanguage.English) {
                 _commonSaveData._language = LanguageType.English;
             } else if (Application.systemLanguage == SystemLanguage.Korean) {
@@ -1825,7 +1825,7 @@ public class GameManager : MonoBehaviour {
 
     public MercenaryId[] GetOwnMercenaries(bool includeEntry) {
         List<MercenaryId> resultTempList = new List<MercenaryId>();
-        int charDataCount = (int)MercenaryId.Count;
+        int charDataCount = (int)MercenaryId.Max;
         int sucessCount = 0;
         MercenaryId[] entryMercenary = _currentProfile._entryMercenary;
         for (int i = 0; i < charDataCount; ++i) {
@@ -1861,7 +1861,7 @@ public class GameManager : MonoBehaviour {
         List <MercenaryId> resultTempList = new List<MercenaryId>();
         bool[] mercenariesHirable = _currentProfile._mercenariesHirable;
 
-        for (int i = 0, icount = (int)MercenaryId.Count; i < icount; ++i) {
+        for (int i = 0, icount = (int)MercenaryId.Max; i < icount; ++i) {
             if (mercenariesHirable[i]) {
                 resultTempList.Add((MercenaryId)i);
             }
@@ -2169,7 +2169,7 @@ public class GameManager : MonoBehaviour {
     }
 
     public EasyMotion2D.Sprite GetMercenaryPortrait(bool isBigSize, MercenaryId id) {
-        if ((int)id >= (int)MercenaryId.Count || (int)id < 0) {
+        if ((int)id >= (int)MercenaryId.Max || (int)id < 0) {
             return null;
         }
 

@@ -129,7 +129,7 @@ public sealed class PassiveAbility
 			}else {
 				value = TextManager.GetText("Ability_StatusDefault_D");
 			}
-			if(ApplicationValueType.Fixed == _applicationValueType) {
+			if(ApplicationValueType.Percent == _applicationValueType) {
 				number += "%";
 			}
 			if(0f > _applicationValue) {
@@ -148,7 +148,7 @@ public sealed class PassiveAbility
 			string	status = TextManager.GetText(EnumUtil.GetStringValue(_statusType));
 			string	number = Mathf.Abs(_applicationValue).ToString();
 			string	upDown = null;
-			if(ApplicationValueType.Fixed == _applicationValueType) {
+			if(ApplicationValueType.Percent == _applicationValueType) {
 				number = number + "%";
 			}
 			if(0f > _applicationValue) {
@@ -200,7 +200,7 @@ public sealed class PassiveAbility
 			string	status = TextManager.GetText(EnumUtil.GetStringValue(_statusType));
 			string	number = Mathf.Abs(_applicationValue).ToString();
 			string	upDown = null;
-			if(ApplicationValueType.Fixed == _applicationValueType) {
+			if(ApplicationValueType.Percent == _applicationValueType) {
 				number = number + "%";
 			}
 			if(0f > _applicationValue) {
@@ -225,7 +225,7 @@ public sealed class PassiveAbility
 			string	value = TextManager.GetText("Ability_Buff_Regeneration_D");
 			string	time = _intervalTime.ToString();
 			string	number = Mathf.Abs(_applicationValue).ToString();
-			if(ApplicationValueType.Fixed == _applicationValueType) {
+			if(ApplicationValueType.Percent == _applicationValueType) {
 				number = number + "%";
 			}
 			strResult = string.Format(value, time, number);
@@ -242,7 +242,7 @@ public sealed class PassiveAbility
 				skill = TextManager.GetText(((SkillId)_applicationSkill).ToString());
 				skill = "[" + skill + "]";
 			}
-			if(ApplicationValueType.Fixed == _applicationValueType) {
+			if(ApplicationValueType.Percent == _applicationValueType) {
 				number = number + "%";
 			}
 			if(0f > _applicationValue) {
@@ -264,7 +264,7 @@ public sealed class PassiveAbility
 				skill = ((SkillId)_applicationSkill).ToString();
 				skill = "[" + skill + "]";
 			}
-			if(ApplicationValueType.Fixed == _applicationValueType) {
+			if(ApplicationValueType.Percent == _applicationValueType) {
 				number = number + "%";
 			}
 			if(0f > _applicationValue) {

@@ -57,7 +57,7 @@ public sealed class PassiveCondition
 			string	status = TextManager.GetText(EnumUtil.GetStringValue(_statusType));
 			string	number = Mathf.Abs(_conditionValue).ToString();
 			string	moreLess = null;
-			if(ApplicationValueType.Fixed == _applicationValueType)
+			if(ApplicationValueType.Percent == _applicationValueType)
 			{
 				number = number + "%";
 			}

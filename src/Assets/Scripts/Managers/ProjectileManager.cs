@@ -87,7 +87,7 @@ public class ProjectileManager: MonoBehaviour
 		}
 	}
 
-	public ProjectileController Fire(FireData fireData, IBehaviorModuleListener listener)
+	public ProjectileController Fire(FireData fireData, IBehaviorModuleListener listener = null)
 	{
 		ProjectileController controller = null;
 		

@@ -1201,7 +1201,7 @@ public class ImageEffect : MonoBehaviour, IImageEffectCallback {
 		}
 	}
 	
-	public void ScreenShaken(float intensity) {
+	public void ScreenShaken(float intensity = BaseSkillController.SHAKEN_INTENSITY) {
 		if (_isRunningShaken == false) {
 			_isRunningShaken = true;
 			if (intensity <= 0) {
@@ -1473,7 +1473,7 @@ public class ImageEffect : MonoBehaviour, IImageEffectCallback {
 		}
 	}
 	
-	public void ScreenBlackOutFromDark(float duration, float destValue) {
+	public void ScreenBlackOutFromDark(float duration, float destValue = 0f) {
 		if (_blackUnderBattleSpeechRenderer != null) {
 			_blackUnderBattleSpeechRenderer.color.a = 1.0f;
 		}

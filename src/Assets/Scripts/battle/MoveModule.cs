@@ -399,7 +399,7 @@ public class MoveModule : MonoBehaviour, IAnimationModuleListener
                      int movingSpeed,
                      MovingDirectionSetting directionSetting,
                      bool playingAnimation,
-                     IBehaviorModuleListener listener)
+                     IBehaviorModuleListener listener = null)
     {
         Move(destination, movingSpeed, MovingType.Default, directionSetting, playingAnimation, listener);
     }

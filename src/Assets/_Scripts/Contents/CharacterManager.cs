@@ -677,7 +677,7 @@ public class CharacterManager : MonoBehaviour, IBehaviorModuleListener
         return enemyTransform;
     }
 
-    public Transform PutMercenary(MercenaryType id, Vector3 bornPostion, int level)
+    public Transform PutMercenary(MercenaryType id, Vector3 bornPostion, int level = 0)
     {
         string sz = EnumUtil.GetStringValue(id);
         Transform mercenaryTransform = ((GameObject)GameObject.Instantiate(Resources.Load(sz, typeof(GameObject)))).transform;
@@ -789,7 +789,7 @@ public class CharacterManager : MonoBehaviour, IBehaviorModuleListener
                         else if(attackRangeType == AttackRangeType.Range)
                         {
                             characterBehaviorController.DeactivateAI();
-                            characterBehaviorController.OnMove(MakeDestPosition(bornPosition), this);
+                            characterBehaviorController.OnMove(MakeDestPosition(bornPosition), (IBehaviorModuleListener)this);
                         }
                         else
                         {
@@ -846,7 +846,7 @@ public class CharacterManager : MonoBehaviour, IBehaviorModuleListener
                     if(attackRangeType == AttackRangeType.Range)
                     {
                         characterBehaviorController.DeactivateAI();                    
-                        characterBehaviorController.OnMove(MakeDestPosition(bornPosition), this);
+                        characterBehaviorController.OnMove(MakeDestPosition(bornPosition), (IBehaviorModuleListener)this);
                     }
                     else
                     {

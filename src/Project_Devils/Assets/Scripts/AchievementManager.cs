@@ -111,7 +111,7 @@ public sealed class AchievementManager : MonoBehaviour {
         for (int i = 0, count = _achievementDataList.Count; i < count; ++i)
         {
             BaseAchievementData data = _achievementDataList[i];
-            if (data.achievementState != AchievementStateType.Notice)
+            if (data.achievementState != AchievementStateType.Close)
             {
                 point += data.point;
             }
@@ -122,7 +122,7 @@ public sealed class AchievementManager : MonoBehaviour {
 
     void CheckNoticeEffect(AchievementStateType isAchieved, BaseAchievementData data)
     {
-        if (isAchieved != AchievementStateType.Notice)
+        if (isAchieved != AchievementStateType.Close)
         {
             _achievementQueue.Add(data);
             if (!_isShowing)
@@ -171,7 +171,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.WinCount && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.WinCount && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseWinCountAchievement).CheckAchievement();
                 CheckNoticeEffect(isAchieved, data);
@@ -183,7 +183,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.LoseCount && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.LoseCount && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseLoseCountAchievement).CheckAchievement();
                 CheckNoticeEffect(isAchieved, data);
@@ -195,7 +195,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.ShopDealCount && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.ShopDealCount && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseShopDealCountAchievement).CheckAchievement();
                 CheckNoticeEffect(isAchieved, data);
@@ -207,7 +207,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.MercenaryEntriedCount && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.MercenaryEntriedCount && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseEntryCountAchievement).CheckAchievement();
                 CheckNoticeEffect(isAchieved, data);
@@ -219,7 +219,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.MonsterKillCount && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.MonsterKillCount && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseMonsterKillCountAchievement).CheckAchievement();
                 CheckNoticeEffect(isAchieved, data);
@@ -231,7 +231,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.GoldAcquisition && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.GoldAcquisition && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseGoldAcquisitionAchievement).CheckAchievement();
                 CheckNoticeEffect(isAchieved, data);
@@ -243,7 +243,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.GoldUse && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.GoldUse && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseGoldUseAchievement).CheckAchievement();
                 CheckNoticeEffect(isAchieved, data);
@@ -255,7 +255,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.AttackSameMonster && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.AttackSameMonster && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseAttackingSameMonsterAchievement).CheckAchievement(slotMercenaries);
                 CheckNoticeEffect(isAchieved, data);
@@ -267,7 +267,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.SkillUseCount && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.SkillUseCount && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseSkillUseCountAchievement).CheckAchievement(skillId);
                 CheckNoticeEffect(isAchieved, data);
@@ -279,7 +279,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.PlayTime && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.PlayTime && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BasePlayTimeAchievement).CheckAchievement();
                 CheckNoticeEffect(isAchieved, data);
@@ -291,7 +291,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.BossKillCount && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.BossKillCount && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseBossKillCountAchievement).CheckAchievement(characterType);
                 CheckNoticeEffect(isAchieved, data);
@@ -303,7 +303,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.LevelUp && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.LevelUp && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseLevelUpAchievement).CheckAchievement();
                 CheckNoticeEffect(isAchieved, data);
@@ -315,7 +315,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.GameClearCount && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.GameClearCount && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseGameClearCountAchievement).CheckAchievement();
                 CheckNoticeEffect(isAchieved, data);
@@ -327,7 +327,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.AllStageClear && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.AllStageClear && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseAllStageCleartAchievement).CheckAchievement();
                 CheckNoticeEffect(isAchieved, data);
@@ -340,7 +340,7 @@ public sealed class AchievementManager : MonoBehaviour {
         int achievedAchievementCount = 0;
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.achievementState != AchievementStateType.Notice)
+            if (data.achievementState != AchievementStateType.Close)
             {
                 achievedAchievementCount++;
             }
@@ -348,7 +348,7 @@ public sealed class AchievementManager : MonoBehaviour {
 
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.AchievementCount && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.AchievementCount && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseAchievementCountAchievement).CheckAchievement(achievedAchievementCount);
                 CheckNoticeEffect(isAchieved, data);
@@ -360,7 +360,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.BuildingVisitCount && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.BuildingVisitCount && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseBuildingVisitCountAchievement).CheckAchievement();
                 CheckNoticeEffect(isAchieved, data);
@@ -372,7 +372,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.SpecialEntry && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.SpecialEntry && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseSpecialEntryAchievement).CheckAchievement();
                 CheckNoticeEffect(isAchieved, data);
@@ -384,7 +384,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.HiredCount && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.HiredCount && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseHiredCountAchievement).CheckAchievement();
                 CheckNoticeEffect(isAchieved, data);
@@ -396,7 +396,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.ConditionEffectTime && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.ConditionEffectTime && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseConditionEffectTimeAchievement).CheckAchievement(effectType, time);
                 CheckNoticeEffect(isAchieved, data);
@@ -408,7 +408,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.StealCurrency && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.StealCurrency && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseStealCurrencyAchievement).CheckAchievement();
                 CheckNoticeEffect(isAchieved, data);
@@ -420,7 +420,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.SpecialClear && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.SpecialClear && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseSpecialClearAchievement).CheckAchievement(entry);
                 CheckNoticeEffect(isAchieved, data);
@@ -432,7 +432,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.SpecialEquipment && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.SpecialEquipment && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseSpecialEquipmentAchievement).CheckAchievement(characterData);
                 CheckNoticeEffect(isAchieved, data);
@@ -444,7 +444,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.ItemCollection && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.ItemCollection && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseItemCollectionAchievement).CheckAchievement();
                 CheckNoticeEffect(isAchieved, data);
@@ -456,7 +456,7 @@ public sealed class AchievementManager : MonoBehaviour {
     {
         foreach (BaseAchievementData data in _achievementDataList)
         {
-            if (data.type == AchievementType.Arena02KillCount && data.achievementState == AchievementStateType.Notice)
+            if (data.type == AchievementType.Arena02KillCount && data.achievementState == AchievementStateType.Close)
             {
                 AchievementStateType isAchieved = (data as BaseArena02KillCountAchievement).CheckAchievement(currentKillCount);
                 CheckNoticeEffect(isAchieved, data);

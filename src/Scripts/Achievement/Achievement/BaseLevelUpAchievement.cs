@@ -111,7 +111,7 @@ public abstract class BaseLevelUpAchievement : BaseAchievementData
 
 	public AchievementStateType CheckAchievement()
 	{
-		if (_achievementState == AchievementStateType.NotClear)
+		if (_achievementState == AchievementStateType.Close)
 		{
 			int[] mercenariesLevel = GameManager.instance.currentProfile._mercenariesLevel;
 			int levelUpMercaneries = 0;

@@ -107,7 +107,7 @@ public abstract class BasePlayTimeAchievement : BaseAchievementData
 
 	public AchievementStateType CheckAchievement()
 	{
-		if (_achievementState == AchievementStateType.NotClear)
+		if (_achievementState == AchievementStateType.Close)
 		{
 			float currentOwnedHours = GameManager.instance.commonSaveData._totalPlayTime;
 			if (_checkSeconds <= currentOwnedHours)

@@ -350,6 +350,7 @@ public enum StageSelectAreaType
 	GDArea,
 	NFArea,
 	Reserv_0,
+	NoData,
 };
 public enum StageVariableType { Normal, Infinite, Sub };
 public enum TabSizeType { Large, Small }

@@ -432,7 +432,7 @@ public class ForgeController : BuildingController
 			PassiveAbilityType abilityType = passiveAbilityList[i].abilityType;
 			
 			switch(abilityType) {
-			case PassiveAbilityType.StatusAbility:
+			case PassiveAbilityType.Status:
 				if(passiveAbilityList[i].statusType == StatusType.Attack) {
 					attackValue = (int)passiveAbilityList[i].applicationValue;
 				}

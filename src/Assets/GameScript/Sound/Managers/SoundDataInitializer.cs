@@ -79,10 +79,10 @@ public sealed class SoundDataInitializer : MonoBehaviour
 		_bgmSoundDataList.Insert((int)BgmSoundId.StageFailed, _stageFailed);
 		_bgmSoundDataList.Insert((int)BgmSoundId.ChapterClear, _chapterClear);
 
-		_effectSoundDataList.Insert((int)EffectSoundId.Btn00, _btn00);
-		_effectSoundDataList.Insert((int)EffectSoundId.Btn01, _btn01);
-		_effectSoundDataList.Insert((int)EffectSoundId.Btn02, _btn02);
-		_effectSoundDataList.Insert((int)EffectSoundId.Btn03, _btn03);
+		_effectSoundDataList.Insert((int)EffectSoundId.Btn_00, _btn00);
+		_effectSoundDataList.Insert((int)EffectSoundId.Btn_01, _btn01);
+		_effectSoundDataList.Insert((int)EffectSoundId.Btn_02, _btn02);
+		_effectSoundDataList.Insert((int)EffectSoundId.Btn_03, _btn03);
 		_effectSoundDataList.Insert((int)EffectSoundId.Gold, _gold);
 		_effectSoundDataList.Insert((int)EffectSoundId.LevelUp, _levelUp);
 	}

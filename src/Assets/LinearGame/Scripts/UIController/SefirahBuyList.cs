@@ -140,7 +140,7 @@ public class SefirahBuyList : PageList
 		
 		// リストの準備.
 		for (int index = 0; index < maxShownItem; ++index) {
-			GameObject listItem = (GameObject)Instantiate(Resources.Load(prefabPath, typeof(GameObject)));
+			GameObject listItem = (GameObject)Object.Instantiate(Resources.Load(prefabPath, typeof(GameObject)));
 			listItem.name = "LinearListItem_" + index;
 			Transform itemTransform = listItem.transform;
 			itemTransform.parent = _selfTransform;

@@ -233,7 +233,7 @@ public class SinglePageList : CRList
 				}
 				
 				// ドラッグしていたオブジェクトを破棄する.
-				Destroy(_grabElementTransform.gameObject);
+				Object.Destroy(_grabElementTransform.gameObject);
 				_grabElementTransform = null;
 				_listItemData = null;
 				

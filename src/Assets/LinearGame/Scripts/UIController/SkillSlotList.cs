@@ -126,7 +126,7 @@ public class SkillSlotList : PageList
 		EasyMotion2D.Sprite slotSelectSprite = settingStyleSprites[47];
 		
 		for (int i = 0; i < _numberOfMaxShownItem; ++i) {
-			GameObject portionItem = (GameObject)Instantiate(Resources.Load("Prefab/Prototype/SkillSlotListElement", typeof(GameObject)));
+			GameObject portionItem = (GameObject)Object.Instantiate(Resources.Load("Prefab/Prototype/SkillSlotListElement", typeof(GameObject)));
 			portionItem.name = "SkillSlot" + i;
 			
 			// 基本Transform.

@@ -630,7 +630,7 @@ public sealed class BuffModule : MonoBehaviour {
 			achievementData = (BaseConditionEffectTimeAchievement)AchievementManager.instance.GetAchievementData(AchievementId.ConditionEffectTimeAch01);
 			if(achievementData != null)
 			{
-				if(achievementData.achievementState == AchievementData.AchievementState.None)
+				if(achievementData.achievementState == AchievementStateType.Close)
 				{
 					if(_isStunTimeChecking == false)
 					{

@@ -177,7 +177,7 @@ public class SkillModule : MonoBehaviour
         switch (invokableTarget)
         {
             case SkillInvokableTarget.None:
-                if(_skillControllers[skillNumber].skillData.effectiveRangeType == EffectiveRangeType.Self)
+                if(_skillControllers[skillNumber].skillData.effectiveRangeType == SkillEffectiveRangeType.Self)
                     _skillControllers[skillNumber].Invoke(_invokerTransform, listener);
                 else
                     _skillControllers[skillNumber].Invoke(null, listener);

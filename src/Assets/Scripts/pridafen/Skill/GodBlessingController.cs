@@ -122,7 +122,7 @@ public sealed class GodBlessingController : BaseSkillController, IAnimationModul
         CharacterBehaviorController[] revivalList = _invokerController.stageManager.GetRevivalList();
         for (int i = 0; i < revivalList.Length; ++i)
         {
-            if (revivalList[i].belongForceType == ForceType.Player && revivalList[i].IsAlive() == false)
+            if (revivalList[i].belongForceType == DRBelongForceType.Mercenary && revivalList[i].IsAlive() == false)
             {
                 // 부활시키기
                 int healHp = (int)( revivalList[i].statusData.totalMaxHp * (_skillData.recoveryHpPercent * (float)0.01) );

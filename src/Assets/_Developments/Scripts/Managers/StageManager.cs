@@ -783,7 +783,7 @@ public class StageManager : MonoBehaviour, IBehaviorModuleListener
                             mercenaryController.ChangeBelongForce(forceType);
 
                             Vector3 destPosition = this._characterManager.MakeDestPosition(bornPosition);
-                            mercenaryController.OnMove(destPosition, this._characterManager);
+                            mercenaryController.OnMove(destPosition, (IBehaviorModuleListener)this._characterManager);
 
                             this._currentPhaseIndex++;
                             StartCoroutine(RepeatEnemyPhase());
@@ -993,7 +993,7 @@ public class StageManager : MonoBehaviour, IBehaviorModuleListener
 				{
 					enemyController.DeactivateAI();
 					Vector3 pos = this._characterManager.MakeDestPosition(enemyRecycleWaitingData._bornPosition);
-					enemyController.OnMove(pos, this._characterManager);
+					enemyController.OnMove(pos, (IBehaviorModuleListener)this._characterManager);
 				}
 				else
 				{

@@ -315,7 +315,8 @@ public enum BuildingType
 	Pub,
 	HallOfFame,
 	BlackMarket,
-	Gate
+	Gate,
+	NoData
 } // public enum BuildingType
 
 
@@ -453,6 +454,9 @@ public enum ClassType
 	Wizard,
 	Mage,
 	Assassin,
+	DualFighter,
+	Criple,
+	SoulLinker,
 } // public enum ClassType
 
 

@@ -332,7 +332,7 @@ public class GameSceneDirector : MonoBehaviour, IBehaviorModuleListener, IImageE
 			// 우군, 중립편, 중립악 캐릭터들
 			DRCharacterPostBehaviorType charPostBehaviorType = _directCharacterData[i]._linkToSegment;
 			// 연출 캐릭터와 연결되어 있다면...
-			if (charPostBehaviorType != DRCharacterPostBehaviorType.None) {
+			if (charPostBehaviorType != DRCharacterPostBehaviorType.Keep) {
 				if (forceLeave) {
 					_stageManager.CharacterGoneOut(_stageManager.directionCharacters[i], DRCharacterPostBehaviorType.FadeOut);
 				}
@@ -401,7 +401,7 @@ public class GameSceneDirector : MonoBehaviour, IBehaviorModuleListener, IImageE
 			if (_cut._shots.Count > _currentShortIndex) {
 				yield return new WaitForSeconds(_cut._delay);
 
-				if (_cut._flowType == DRShortFlowType.Serial) {
+				if (_cut._flowType == DRFlowType.Sequence) {
 					StartCoroutine(ShortSerialProcessor());
 				}
 				else {
@@ -1044,7 +1044,7 @@ public class GameSceneDirector : MonoBehaviour, IBehaviorModuleListener, IImageE
 		// Next
 		DRTitleBarType type = data._type;
 		switch(type) {
-		case DRTitleBarType.Show:
+		case DRTitleBarType.Normal:
 			MakeTitleBar(
 				TextManager.GetText(data._mainString), 
 				TextManager.GetText(data._subString),

@@ -661,7 +661,7 @@ public sealed class AttackModule : MonoBehaviour, IAnimationModuleListener, IBeh
             valTimeBonus = _statusData.totalCriMultiple;
             reciprocal = _attackAniDataArray[1].attackReciprocalCount;
 
-            if (_invokerController.belongForceType != ForceType.Mercenaries)
+            if (_invokerController.belongForceType != DRBelongForceType.Mercenary)
             {
                 _stunEffectData.isActivated = true;
             }
@@ -872,7 +872,7 @@ public sealed class AttackModule : MonoBehaviour, IAnimationModuleListener, IBeh
         _isPaused = false;
         _behaviorListener = listener;
 
-        if (_invokerController.belongForceType == ForceType.Mercenaries)
+        if (_invokerController.belongForceType == DRBelongForceType.Mercenary)
         {
             AchievementManager.instance.CheckAttackSameMonster(_invokerController.stageManager.slotMercenaries);
         }

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.ComponentModel;
 
-public sealed class EnumUtil 
+public static class EnumUtil 
 {	
 	#region Public Methods
 	
@@ -12,7 +12,7 @@ public sealed class EnumUtil
 	/// </summary>
 	/// <param name="enumValue">enum</param>
 	/// <returns>Returns description value</returns>
-	public static string GetStringValue(Enum enumValue)
+	public static string GetStringValue(this Enum enumValue)
 	{
 		var fi = enumValue.GetType().GetField(enumValue.ToString());
 		var attributes =(DescriptionAttribute[])fi.GetCustomAttributes(typeof(DescriptionAttribute), false);

@@ -420,14 +420,14 @@ public class SaveData {
 		_mercenariesItemWeapon[(int)MercenaryId.Aaron] = ItemIndexType.Arondight;
 		_mercenariesItemWeapon[(int)MercenaryId.Azra] = ItemIndexType.Arondight;
 		_mercenariesItemWeapon[(int)MercenaryId.Harry] = ItemIndexType.Laevateinn;
-		_mercenariesItemWeapon[(int)MercenaryId.Gerhard] = ItemIndexType.Epeiros;
+		_mercenariesItemWeapon[(int)MercenaryId.Konrad] = ItemIndexType.Epeiros;
 		_mercenariesItemWeapon[(int)MercenaryId.Hilda] = ItemIndexType.IgnisRod;
 		_mercenariesItemWeapon[(int)MercenaryId.Angela] = ItemIndexType.IgnisRod;
 		_mercenariesItemWeapon[(int)MercenaryId.Olga] = ItemIndexType.Ganbantein;
 		_mercenariesItemArmor[(int)MercenaryId.Aaron] = ItemIndexType.LionheartArmor;
 		_mercenariesItemArmor[(int)MercenaryId.Azra] = ItemIndexType.LionheartArmor;
 		_mercenariesItemArmor[(int)MercenaryId.Harry] = ItemIndexType.LionheartArmor;
-		_mercenariesItemArmor[(int)MercenaryId.Gerhard] = ItemIndexType.BloodArmor;
+		_mercenariesItemArmor[(int)MercenaryId.Konrad] = ItemIndexType.BloodArmor;
         _mercenariesItemArmor[(int)MercenaryId.Hilda] = ItemIndexType.BlacknightRobe;
 		_mercenariesItemArmor[(int)MercenaryId.Angela] = ItemIndexType.BlacknightRobe;
 		_mercenariesItemArmor[(int)MercenaryId.Olga] = ItemIndexType.BlacknightRobe;
@@ -712,7 +712,7 @@ public class SaveData {
 		return -1;
 	}
 
-	public void RemoveItem(int listIndex, bool fillUp)
+	public void RemoveItem(int listIndex, bool fillUp = true)
 	{
 		_ownItems[listIndex] = ItemIndexType.None;
 		if(fillUp)

@@ -94,11 +94,11 @@ public sealed class OrcHeroDashController : BaseSkillController, IAnimationModul
 		_outRightPositionX = CameraUtil.instance.CurrentPositionX() + CameraUtil.instance.screenWidth + OUT_POSITION_OFFSET_X;
 		_currentDashCount = 0;
 
-		int dir = (int)(CharacterDirectionType.Right);
+		int dir = (int)(DRFaceDirection.LookRight);
 		
 		if (_invokerTransform.position.x > _targetTransform.position.x)
 		{
-			dir = (int)(CharacterDirectionType.Left);
+			dir = (int)(DRFaceDirection.LookLeft);
 		}
 
         _invokerController.ChangeDirection(dir);

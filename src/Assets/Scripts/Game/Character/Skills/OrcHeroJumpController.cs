@@ -140,11 +140,11 @@ public sealed class OrcHeroJumpController : BaseSkillController, IAnimationModul
 		_attackModule.Pause();
 		_moveModule.Stop();
 
-		int dir = (int)(CharacterDirectionType.Right);
+		int dir = (int)(DRFaceDirection.LookRight);
 		
 		if (_invokerTransform.position.x > _targetTransform.position.x)
 		{
-			dir = (int)(CharacterDirectionType.Left);
+			dir = (int)(DRFaceDirection.LookLeft);
 		}
 
         _invokerController.ChangeDirection(dir);

@@ -145,7 +145,7 @@ public sealed class OrcHeroWizardExplosionController : BaseSkillController, IAni
 			{
 				Vector3 position = targetList[i].selfTransform.position;
 				Vector3 scale = targetList[i].selfTransform.localScale;
-				_effects[0].Show(position, scale, (int)(CharacterDirectionType.Right), targetList[i].selfRenderer.depth - 1, this);
+				_effects[0].Show(position, scale, (int)(DRFaceDirection.LookRight), targetList[i].selfRenderer.depth - 1, this);
 			}
 
 			targetList[i] = null;

@@ -290,7 +290,7 @@ public class BarrackController : BuildingController
 			case BarrackDescDataType.Item:
 				_barrackDescParamData.paramType = BarrackDescDataType.Item;
 				ItemIndexType itemIndex = (ItemIndexType)_currentViewingElement.index;
-				List<PassiveAbility> itemAbilities = CRItemData.GetItemAbillity(CRItemData.GetItemRealIndex(itemIndex));
+				List<PassiveAbility> itemAbilities = CRItemData.GetItemAbillity((ItemIndexType)CRItemData.GetItemRealIndex(itemIndex));
 
 				string attack = string.Empty,
 					 defence = string.Empty,
@@ -317,7 +317,7 @@ public class BarrackController : BuildingController
 				
 				for (int count = 0; count < itemAbilities.Count; ++count)
 				{
-					if (itemAbilities[count].abilityType == AbilityType.Status)
+					if (itemAbilities[count].abilityType == PassiveAbilityType.Status)
 					{
 						if (itemAbilities[count].statusType == StatusType.Attack)
 						{

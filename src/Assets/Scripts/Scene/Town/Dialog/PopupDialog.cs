@@ -93,7 +93,7 @@ public class PopupDialog : FrameDialog, ITouchInterface
         _desc1Position_org              = new Vector3(center_x - 12.0f, desc1_y, 0.0f);
         _desc1Position_center           = new Vector3(center_x, desc1_y, 0.0f);
 
-        if (type == PopupDialogType.Ok)
+        if (type == PopupDialogType.OK)
         {
             CRText desc1                = new CRText(true, _desc1Position_center, string.Empty, "NanumMyungjo", 26.0f, Color.white, 1, SpriteRendererAnchor.TopCenter, _selfTransform);
             AddText(_desc1Renderer      = desc1.render);

@@ -807,7 +807,7 @@ public class StatusData
     //(모든 패시브에 대한 적용과 해제를 연산한다.)
     public void SetPassiveStatus(PassiveAbility passiveAbility, bool isApplication, MercenaryId _mercenaryId)
     {
-        if (PassiveAbilityType.Status != passiveAbility.abilityType && PassiveAbilityType.StatusRecovery != passiveAbility.abilityType) return;
+        if (PassiveAbilityType.Status != passiveAbility.abilityType && PassiveAbilityType.DefaultStatus != passiveAbility.abilityType) return;
 
         float value = passiveAbility.applicationValue;
         if (!isApplication) value *= -1f;

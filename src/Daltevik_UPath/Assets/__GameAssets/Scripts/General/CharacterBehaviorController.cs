@@ -469,7 +469,7 @@ public class CharacterBehaviorController : MonoBehaviour, IAnimationModuleListen
 		ChangeCondition(ConditionType.Standby);
 
         //카레이스 사용무기변경
-        if ((int)_characterType >= (int)CharacterType.WP_Wing && (int)_characterType <= (int)CharacterType.WP_TWIG)
+        if ((int)_characterType >= (int)CharacterType.Swordman_Aaron_M && (int)_characterType <= (int)CharacterType.Assassin_Axmed_F)
         {
             if (_characterData.ItemWeapon != null)
             {

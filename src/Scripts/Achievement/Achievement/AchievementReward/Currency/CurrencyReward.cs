@@ -28,7 +28,7 @@ public sealed class CurrencyReward : BaseAchievementReward
 		_type = AchievementRewardType.Currency;
 		_isContinuous = false;
 
-		if (_currencyType == CurrencyType.Undefined)
+		if (_currencyType == CurrencyType.None)
 			_currencyType = CurrencyType.Gold;
 
 		switch (_currencyType)

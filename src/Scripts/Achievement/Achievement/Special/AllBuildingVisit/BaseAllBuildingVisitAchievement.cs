@@ -98,7 +98,7 @@ public abstract class BaseAllBuildingVisitAchievement : BaseAchievementData
 
 	public AchievementStateType CheckAchievement()
 	{
-		if (_achievementState == AchievementStateType.NotClear)
+		if (_achievementState == AchievementStateType.Close)
 		{
 			bool isVisitedAllBuilding = true;
 			if (isVisitedAllBuilding)

@@ -106,7 +106,7 @@ public abstract class BaseConditionEffectTimeAchievement : BaseAchievementData
 
 	public AchievementStateType CheckAchievement(ConditionEffectType effectType, int time)
 	{
-		if (_achievementState == AchievementStateType.NotClear
+		if (_achievementState == AchievementStateType.Close
 			&& _effectType == effectType && _continuanceTime <= time)
 		{
 			_achievementState = AchievementStateType.Clear;

@@ -125,7 +125,7 @@ public abstract class BaseItemCollectionAchievement : BaseAchievementData
 
 	public AchievementStateType CheckAchievement()
 	{
-		if (_achievementState == AchievementStateType.NotClear)
+		if (_achievementState == AchievementStateType.Close)
 		{
 			//모두 모음
 			bool isAllOwned = true;

@@ -68,7 +68,7 @@ public abstract class BaseStealCurrencyAchievement : BaseCountAchievement
 	{
 		_type = AchievementType.StealCurrency;
 
-		if (_currencyType == CurrencyType.Undefined)
+		if (_currencyType == CurrencyType.None)
 			_currencyType = CurrencyType.Gold;
 
 		base.Init();

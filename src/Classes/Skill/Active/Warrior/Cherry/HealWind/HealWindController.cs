@@ -47,7 +47,7 @@ public sealed class HealWindController : BaseSkillController, IAnimationModuleLi
 
     private void SetSendingData(CharacterBehaviorController targetController)
     {
-        var currentHp = targetController.statusData.totalMaxHp;
+        var currentHp = (float)targetController.statusData.totalMaxHp;
         currentHp *= _skillData.healingPercent * (1 + _addedPowerPercent * 0.01f) * 0.01f;
         _sendingData.conditionEffectList[0].effectValue = currentHp;
         _sendingData.conditionEffectList[0].valueType = ApplicationValueType.Constant;

@@ -29,7 +29,7 @@ public abstract class BaseAllStageCleartAchievement : BaseAchievementData
 	//---------------------------------------
 	public AchievementStateType CheckAchievement()
 	{
-		if (AchievementStateType.UnClear == _achievementState)
+		if (AchievementStateType.Close == _achievementState)
 		{
 			int clearCount = GameManager.instance.currentProfile._clearStageCountTotal;
 			if (68 <= clearCount)

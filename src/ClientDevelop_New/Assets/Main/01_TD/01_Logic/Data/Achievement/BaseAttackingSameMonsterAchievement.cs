@@ -29,7 +29,7 @@ public abstract class BaseAttackingSameMonsterAchievement : BaseAchievementData
 	//---------------------------------------
 	public AchievementStateType CheckAchievement(CharacterBehaviorController[] slotMercenaries)
 	{
-		if (AchievementStateType.UnClear == _achievementState)
+		if (AchievementStateType.Close == _achievementState)
 		{
 			if (GameManager.instance.GetNumberOfEntryMercenary() == 4)
 			{

@@ -52,7 +52,7 @@ public sealed class SpecialClearAch02 : BaseSpecialClearAchievement
 	public override AchievementStateType CheckAchievement(CharacterBehaviorController[] entry)
 	{
 		// 未クリア
-		if (AchievementStateType.UnClear == _achievementState)
+		if (AchievementStateType.Close == _achievementState)
 		{
 			GameSceneParamData	currentSceneData	= GameManager.instance.currentSceneData;
 			int					LVG02Number			= 11;

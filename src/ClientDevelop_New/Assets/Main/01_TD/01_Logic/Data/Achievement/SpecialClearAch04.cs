@@ -52,7 +52,7 @@ public sealed class SpecialClearAch04 : BaseSpecialClearAchievement
 	public override AchievementStateType CheckAchievement(CharacterBehaviorController[] entry)
 	{
 		// 未クリア
-		if (AchievementStateType.UnClear == _achievementState)
+		if (AchievementStateType.Close == _achievementState)
 		{
 			int entryCount = 0;
 			int aliveCount = 0;

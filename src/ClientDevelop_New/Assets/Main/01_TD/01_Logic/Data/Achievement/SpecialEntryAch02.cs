@@ -52,10 +52,10 @@ public sealed class SpecialEntryAch02 : BaseSpecialEntryAchievement
 	public override AchievementStateType CheckAchievement()
 	{
 		// 未クリア
-		if (AchievementStateType.UnClear == _achievementState)
+		if (AchievementStateType.Close == _achievementState)
 		{
 			int maleCount = 0;
-			BuildingProfileData profile = GameManager.instance.currentProfile;
+			SaveData profile = GameManager.instance.currentProfile;
 			MercenaryId[] entryMercenaryIds = profile._entryMercenary;
 			for (int loop = 0, max = entryMercenaryIds.Length; loop < max; loop++)
 			{

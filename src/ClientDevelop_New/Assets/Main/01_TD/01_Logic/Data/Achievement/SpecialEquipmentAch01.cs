@@ -52,7 +52,7 @@ public sealed class SpecialEquipmentAch01 : BaseSpecialEquipmentAchievement
 	public override AchievementStateType CheckAchievement(BaseCharacterData characterData)
 	{
 		// 未クリア
-		if (AchievementStateType.UnClear == _achievementState)
+		if (AchievementStateType.Close == _achievementState)
 		{
 			// 遊撃兵
 			if (MercenaryId.None == characterData.mercenaryId)

@@ -345,7 +345,7 @@ public sealed class HitModule : MonoBehaviour, IAnimationModuleListener {
                 continue;
               }
               FeedBackEffectType feedbackEffectType = feedbackEffectData.type;
-              if(feedbackEffectType != FeedBackEffectType.Lifesteal) {
+              if(feedbackEffectType != FeedBackEffectType.DrainBlood) {
                 continue;
               }
               float resultFeedbackEffectValue = 0f;
@@ -520,7 +520,7 @@ public sealed class HitModule : MonoBehaviour, IAnimationModuleListener {
         continue;
       }else if(null != conditionList && 0 < conditionList.Length) {
         PassiveCondition condition = conditionList[0]; //일단 하나의 컨디션에 대해서만 한다
-        if(ConditionType.Hp == condition.conditionType) { //기본적인 체력 관련 컨디션이었다면
+        if(PassiveConditionType.Status == condition.conditionType) { //기본적인 체력 관련 컨디션이었다면
           StatusType statusType = condition.statusType;
           if(statusType != StatusType.CurrentHp) {
             continue;

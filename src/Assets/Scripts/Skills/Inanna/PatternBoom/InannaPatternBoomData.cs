@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public sealed class InannaPatternBoomData : BaseActiveSkillData {
+
+    public override void Init() {
+        _skillId = SkillId.InannaPatternBoom;
+        _nameKey = EnumUtil.GetStringValue(_skillId);
+        _descriptionKey = _nameKey + "_D";
+        _skillSpriteIndex = 0;
+    }
+}

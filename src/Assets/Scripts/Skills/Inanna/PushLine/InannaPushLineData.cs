@@ -1,0 +1,14 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public sealed class InannaPushLineData : BaseActiveSkillData {
+
+    public override void Init() {
+        _skillId = SkillId.InannaPushLine;
+        _nameKey = EnumUtil.GetStringValue(_skillId);
+        _descriptionKey = _nameKey + "_D";
+        _skillSpriteIndex = 0;
+        _effectiveRangeY = 40;
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;							// 유니티 전용 변수 등을 사용하려면 추가해야 함.
+using System.Collections;					// IEnumerator를 사용하려면 추가해야 함.
+using System.Collections.Generic;			// List를 사용하려면 추가해야 함.
+
+[System.Serializable]
+public sealed class OculusLineExplosionData : BaseActiveSkillData
+{
+	// 1. 개체 초기화.
+	public override void Init()
+	{
+		_skillId						= SkillId.OculusLineExplosion;
+		_nameKey						= EnumUtil.GetStringValue(_skillId);
+		_descriptionKey					= EnumUtil.GetStringValue(_skillId) + "_D";
+		_skillSpriteIndex				= 0;
+
+		// OculusAIController 가 라인 위의 적을 찾을 때 읽는 Y축 범위.
+		_effectiveRangeY				= 60;
+	}	// Init() 끝.
+}	// class 끝.
