@@ -34,7 +34,7 @@ public static class Program
 	// The main camera of each scene: the 2D camera that CameraUtil reads, with the touch interface on it.
 	static void CreateSceneCamera()
 	{
-		GameObject camera = new GameObject("Main Camera", typeof(Camera), typeof(Camera2D), typeof(CommonTouchInterface));
+		GameObject camera = new GameObject("Camera", typeof(Camera), typeof(Camera2D), typeof(CommonTouchInterface));
 		camera.tag = "MainCamera";
 	}
 }
