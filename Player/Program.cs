@@ -11,6 +11,11 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		Boot(args.Length > 0 ? args[0] : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "LostRelics"));
+		for (MercenaryId id = 0; id < MercenaryId.Max; ++id)
+		{
+			BaseCharacterData data = CharacterDataPool.instance.GetCharacterData(id);
+			Console.WriteLine("Hire price " + id + ": " + data.priceGold + " gold, " + data.priceSefirah + " Sefirah");
+		}
 		EngineHost.Run(3f);
 		Application.Quit();
 		return EngineHost.exceptions.Count == 0 ? 0 : 1;

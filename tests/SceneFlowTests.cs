@@ -31,4 +31,27 @@ public class SceneFlowTests
 		Assert.Null(GameObject.Find("LoadingScenePre"));
 		Assert.Empty(EngineHost.exceptions);
 	}
+
+	[Fact]
+	public void EachSceneParameterTypeLoadsTheLevelItNames()
+	{
+		GameManager gameManager = GameBoot.Fresh();
+		gameManager.SetSaveFile(0, new SaveData());
+		System.Action<string> bootLevelLoaded = EngineHost.levelLoaded;
+		EngineHost.levelLoaded = level => {
+			bootLevelLoaded(level);
+			if (level == "LoadingScenePre")
+				new GameObject("LoadingScenePre", typeof(LoadingScenePreController));
+		};
+
+		gameManager.SceneTransition(new StageSelectSceneParamData(SceneType.StageSelect, false, StageSelectAreaType.YGArea));
+		EngineHost.Run(2f);
+		Assert.Equal("StageSelectScene", Application.loadedLevelName);
+		Assert.Equal(StageSelectAreaType.YGArea, gameManager.stageSelectSceneArea);
+
+		gameManager.SceneTransition(new GameSceneParamData(SceneType.Game, false, StageSelectAreaType.YGArea, StageType.Normal, 1, 0));
+		EngineHost.Run(2f);
+		Assert.Equal("YG_01_0", Application.loadedLevelName);
+		Assert.Equal(1, gameManager.currentGameStage.mainNum);
+	}
 }
