@@ -8,12 +8,9 @@ public class BootTests
 	[Fact]
 	public void BootCreatesThePoolsTheAchievementsAndThePlatformAndLoadsTheSavedLanguage()
 	{
-		// The data pools are plain statics that outlive a boot: clear them so that this boot must make them.
-		Type[] pools = { typeof(ProjectileDataPool), typeof(EffectDataPool), typeof(SkillDataPool), typeof(CharacterDataPool), typeof(CharacterModuleDataPool) };
-		foreach (Type pool in pools)
-			PoolField(pool).SetValue(null, null);
-
 		GameManager gameManager = GameBoot.Fresh();
+
+		Type[] pools = { typeof(ProjectileDataPool), typeof(EffectDataPool), typeof(SkillDataPool), typeof(CharacterDataPool), typeof(CharacterModuleDataPool) };
 
 		foreach (Type pool in pools)
 			Assert.NotNull(PoolField(pool).GetValue(null));

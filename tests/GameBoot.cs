@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,10 +20,18 @@ public static class GameBoot
 		return Reboot(folder);
 	}
 
-	// Every object gone, then the game booted again on the prefs in that folder.
+	// As a new process: every object gone, the game's singletons and GameManager's common data dropped, then the
+	// game booted again on the prefs in that folder.
 	public static GameManager Reboot(string prefsFolder)
 	{
 		EngineHost.Reset();
+		foreach (Type type in typeof(GameManager).Assembly.GetTypes())
+		{
+			FieldInfo instance = type.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
+			if (instance != null && !instance.IsInitOnly && !instance.FieldType.IsValueType)
+				instance.SetValue(null, null);
+		}
+		typeof(GameManager).GetField("_commonSaveData", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		return Program.Boot(prefsFolder);
 	}
 }

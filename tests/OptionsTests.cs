@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -23,8 +22,6 @@ public class OptionsTests
 		Assert.Equal("オン", TextManager.GetText("MM_ON"));
 
 		Application.Quit();
-		// A new process starts without the common data that GameManager keeps in a static.
-		typeof(GameManager).GetField("_commonSaveData", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		gameManager = GameBoot.Reboot(prefsFolder);
 
 		options = gameManager.commonSaveData;

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -26,8 +25,6 @@ public class ProfileTests
 		gameManager.SaveProfile();
 		gameManager.SaveCommonData();
 
-		// A new process starts without the common data that GameManager keeps in a static.
-		typeof(GameManager).GetField("_commonSaveData", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		gameManager = GameBoot.Reboot(prefsFolder);
 
 		SaveData loaded = Prefs.Load<SaveData>("PlayerPref1");
