@@ -33,11 +33,6 @@ public class GameCenterAdaptor : MonoBehaviour
 	private Dictionary<LeaderboradId, int> _scores = new Dictionary<LeaderboradId, int>();
 	private byte[] _savedProgress = null;
 
-	// What the game reported, as it was handed.
-	public IDictionary<AchievementId, float> reportedAchievements { get { return _achievements; } }
-	public IDictionary<LeaderboradId, int> reportedScores { get { return _scores; } }
-	public byte[] savedProgress { get { return _savedProgress; } }
-
 	void Awake()
 	{
 		DontDestroyOnLoad(transform.gameObject);
