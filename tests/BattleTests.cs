@@ -19,7 +19,7 @@ public class BattleTests
 	// A started game in the battle level. The Game scene is a Unity asset that is not here: it holds the GUI camera
 	// with its UI container, the battle field, and the main camera's managers; its director then makes the scene's
 	// first call and hands the stage's map data on. The map here: the field and one wave of these monsters.
-	static CharacterManager OpenBattle(params CharacterType[] monsters)
+	internal static CharacterManager OpenBattle(params CharacterType[] monsters)
 	{
 		GameManager gameManager = NewGame.Start();
 		Application.LoadLevel("Game");
@@ -54,7 +54,7 @@ public class BattleTests
 	}
 
 	// A mercenary on the field, as CharacterManager.LoadSlotMercenaries puts one.
-	static CharacterBehaviorController PutMercenary(CharacterManager characters, float x)
+	internal static CharacterBehaviorController PutMercenary(CharacterManager characters, float x)
 	{
 		CharacterBehaviorController mercenary = characters.PutMercenary(MercenaryType.Swordman_Aaron_M, new Vector3(x, 250f, 0f), 1).GetComponent<CharacterBehaviorController>();
 		Camera.main.GetComponent<StageManager>().mercenaries.Add(mercenary);
