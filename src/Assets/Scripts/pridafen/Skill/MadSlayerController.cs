@@ -62,11 +62,11 @@ public sealed class MadSlayerController : BaseSkillController, IAnimationModuleL
         _sendingData = new InvokerData(_invokerController, InvokerDataType.Support);
 
         ConditionEffectData conditionData = null;
-        conditionData = new ConditionEffectData(ConditionEffectType.Status, StatusType.AttackSpeed, _skillData.continuanceTime);
+        conditionData = new ConditionEffectData(ConditionEffectType.Status, StatusType.AttackSpeed, _skillData.continuanceTime, 0f);
         conditionData.effectExecuter = _effects[1];
         _sendingData.conditionEffectList.Add(conditionData);
 
-        conditionData = new ConditionEffectData(ConditionEffectType.Status, StatusType.CriticalChance, _skillData.continuanceTime);
+        conditionData = new ConditionEffectData(ConditionEffectType.Status, StatusType.CriticalChance, _skillData.continuanceTime, 0f);
         _sendingData.conditionEffectList.Add(conditionData);
 
         SetSendingData();

@@ -57,11 +57,11 @@ public sealed class NightOfFrenzyController : BaseSkillController, IAnimationMod
         _sendingData = new InvokerData(_invokerController, InvokerDataType.Support);
 
         ConditionEffectData conditionData = null;
-        conditionData = new ConditionEffectData(ConditionEffectType.Status, StatusType.Attack, _skillData.continuanceTime);
+        conditionData = new ConditionEffectData(ConditionEffectType.Status, StatusType.Attack, _skillData.continuanceTime, 0f);
         conditionData.effectExecuter = _effects[2];
         _sendingData.conditionEffectList.Add(conditionData);
 
-        conditionData = new ConditionEffectData(ConditionEffectType.Status, StatusType.AttackSpeed, _skillData.continuanceTime);
+        conditionData = new ConditionEffectData(ConditionEffectType.Status, StatusType.AttackSpeed, _skillData.continuanceTime, 0f);
         _sendingData.conditionEffectList.Add(conditionData);
 
         SetSendingData();

@@ -53,7 +53,7 @@ public sealed class SpreadFearController : BaseSkillController, IAnimationModule
     {
         _sendingData = new InvokerData(_invokerController, InvokerDataType.Attacking);
 
-        ConditionEffectData conditionData = new ConditionEffectData(ConditionEffectType.Stun, StatusType.None, _skillData.stunTime);
+        ConditionEffectData conditionData = new ConditionEffectData(ConditionEffectType.Stun, StatusType.None, _skillData.stunTime, 0f);
         _sendingData.conditionEffectList.Add(conditionData);
     }
 
