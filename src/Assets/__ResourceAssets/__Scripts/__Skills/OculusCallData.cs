@@ -5,6 +5,8 @@ using System.Collections.Generic;			// List를 사용하려면 추가해야 함.
 [System.Serializable]
 public sealed class OculusCallData : BaseActiveSkillData
 {
+	[SerializeField]						private	CharacterType[]				_monsters;
+	public CharacterType[] monsters					{ get { return _monsters; } }
 	// 1. 개체 초기화.
 	public override void Init()
 	{

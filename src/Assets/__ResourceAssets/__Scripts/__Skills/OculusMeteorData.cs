@@ -5,6 +5,8 @@ using System.Collections.Generic;			// List를 사용하려면 추가해야 함.
 [System.Serializable]
 public sealed class OculusMeteorData : BaseActiveSkillData
 {
+	[SerializeField]						private	float						_damageMultiple;
+	public float damageMultiple						{ get { return _damageMultiple; } }
 	// 1. 개체 초기화.
 	public override void Init()
 	{

@@ -3,6 +3,8 @@ using UnityEngine;
 
 [Serializable]
 public sealed class InannaPatternBoomData : BaseActiveSkillData {
+    [SerializeField] private float _damageMultiple;
+    public float damageMultiple { get { return _damageMultiple; } }
 
     public override void Init() {
         _skillId = SkillId.InannaPatternBoom;

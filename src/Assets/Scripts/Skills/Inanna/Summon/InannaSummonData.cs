@@ -3,6 +3,8 @@ using UnityEngine;
 
 [Serializable]
 public sealed class InannaSummonData : BaseActiveSkillData {
+    [SerializeField] private CharacterType[] _monsters;
+    public CharacterType[] monsters { get { return _monsters; } }
 
     public override void Init() {
         _skillId = SkillId.InannaSummon;
