@@ -1,0 +1,97 @@
+using System;
+using System.Linq;
+using EasyMotion2D;
+using UnityEngine;
+using Xunit;
+
+public class CharacterTests
+{
+	static string[] SkillSet(BaseCharacterData data)
+	{
+		return data.activeSkillSet.Select(s => s.skillId.ToString()).ToArray();
+	}
+
+	static string[] SkillsOf(CharacterBehaviorController character)
+	{
+		return character.skillModule.skillControllers.Select(c => c.skillData.skillId.ToString()).ToArray();
+	}
+
+	// A stage played as the stage select sends the player to it and StageTests opens one: the Game scene's GUI camera,
+	// battle field, and the main camera's managers and director, which loads the stage's map and brings the entry in.
+	static StageManager OpenStage(GameManager gameManager, int mainNum)
+	{
+		NewGame.PlayStage(gameManager, mainNum);
+		Application.LoadLevel("Game");
+		EngineHost.Step(0f);
+		GameObject uiContainer = new GameObject("UIContainer");
+		uiContainer.transform.parent = new GameObject("GUICamera", typeof(Camera), typeof(Camera2D)).transform;
+		new GameObject("InGameMenuIcon", typeof(SpriteRenderer)).transform.parent = uiContainer.transform;
+		new GameObject("1_BattleField");
+		GameObject camera = Camera.main.gameObject;
+		camera.active = false;
+		foreach (Type type in new[] { typeof(GameTouchInterface), typeof(ParallaxScroll), typeof(StageManager), typeof(GameSceneManager), typeof(CharacterManager), typeof(GameSceneDirector) })
+			camera.AddComponent(type);
+		camera.active = true;
+		EngineHost.Step(1f / 30f);
+		return camera.GetComponent<StageManager>();
+	}
+
+	// Azra (a wizard, hired for sefirahs once the first stage is cleared) is hired at the pub and put in the entry as
+	// the barrack does; the first stage played again brings her in with her skill set, and told to attack as a touch
+	// on a monster tells her, she hits its first monster from afar with her magic ball.
+	[Fact]
+	public void AHiredRangedMercenaryInTheEntryHitsAMonsterWithHerProjectile()
+	{
+		GameManager gameManager = NewGame.Start();
+		NewGame.PlayStage(gameManager, 1);
+		gameManager.StageClear();
+		gameManager.commonSaveData._ownSefirahs = 1000;
+		PubController pub = NewGame.EnterBuilding<PubController>("Pub");
+		pub.PageScroll(ListElementType.MercenaryHireList, (int)MercenaryId.Azra);
+		pub.DescriptionButtonDo();
+		pub.PopupButtonDo(PopupButtonType.Yes);
+		gameManager.SetEntryMerc(gameManager.GetEmptyEntrySlot(), MercenaryId.Azra);
+
+		StageManager stage = OpenStage(gameManager, 1);
+		Assert.Empty(EngineHost.exceptions);
+		CharacterBehaviorController azra = stage.mercenaries.Single(m => m.characterData.mercenaryId == MercenaryId.Azra);
+		Assert.Equal(SkillSet(CharacterDataPool.instance.GetCharacterData(MercenaryId.Azra)), SkillsOf(azra));
+
+		CharacterBehaviorController orc = null;
+		bool fired = false;
+		while (Time.time < 20f && (orc == null || orc.statusData.currentHp == orc.statusData.totalMaxHp))
+		{
+			EngineHost.Step(1f / 30f);
+			if (orc == null)
+			{
+				orc = stage.GetOpponentCharacterList(DRBelongForceType.Mercenary).FirstOrDefault();
+				if (orc != null)
+					azra.OnAttack(orc.selfTransform);
+			}
+			fired |= ProjectileManager.instance.transform.Cast<Transform>().Any(p => !p.GetComponent<ProjectileController>().isAvailable);
+		}
+		Assert.True(orc.statusData.currentHp < orc.statusData.totalMaxHp);
+		Assert.True(fired);
+		Assert.True(Mathf.Abs(orc.selfTransform.position.x - azra.selfTransform.position.x) > 200f);
+		Assert.Empty(EngineHost.exceptions);
+	}
+
+	// Every mercenary type the game puts on the field loads through PutMercenary with the skill set of its character
+	// data and, if it fires, its projectile. Swordman_N_M is left out: the game holds no character data for it.
+	[Fact]
+	public void EveryMercenaryTypeLoadsWithItsSkillSet()
+	{
+		OpenStage(NewGame.Start(), 1);
+		CharacterManager characters = Camera.main.GetComponent<CharacterManager>();
+		foreach (MercenaryType type in Enum.GetValues(typeof(MercenaryType)))
+		{
+			if (type == MercenaryType.None || type == MercenaryType.Swordman_N_M || (int)type >= (int)MercenaryType.Orc_Swordman)
+				continue;
+			CharacterBehaviorController character = characters.PutMercenary(type, new Vector3(400f, 250f, 0f), 1).GetComponent<CharacterBehaviorController>();
+			Assert.Equal(SkillSet(character.characterData), SkillsOf(character));
+			if (character.characterData.rangeHitType == RangeHitType.Projectile)
+				Assert.NotNull(character.attackModule.projectileSet.data.runAni.animationClip);
+		}
+		Assert.Empty(EngineHost.exceptions);
+	}
+}
