@@ -19,7 +19,7 @@ public class BattleTests
 	// A started game in the battle level. The Game scene is a Unity asset that is not here: it holds the GUI camera
 	// with its UI container, the battle field, and the main camera's managers; its director then makes the scene's
 	// first call and hands the stage's map data on. The map here: the field and one wave of these monsters.
-	static CharacterManager OpenBattle(params CharacterType[] monsters)
+	internal static CharacterManager OpenBattle(params CharacterType[] monsters)
 	{
 		GameManager gameManager = NewGame.Start();
 		Application.LoadLevel("Game");

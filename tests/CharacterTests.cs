@@ -16,11 +16,13 @@ public class CharacterTests
 		return character.skillModule.skillControllers.Select(c => c.skillData.skillId.ToString()).ToArray();
 	}
 
-	// A stage played as the stage select sends the player to it and StageTests opens one: the Game scene's GUI camera,
-	// battle field, and the main camera's managers and director, which loads the stage's map and brings the entry in.
-	static StageManager OpenStage(GameManager gameManager, int mainNum)
+	// A cleared stage played again (a replay, as GameManager.SceneTransition records it) and opened as StageTests opens
+	// one: the Game scene's GUI camera, battle field, and the main camera's managers and director, which loads the
+	// stage's replay map and brings the entry in.
+	static StageManager ReplayStage(GameManager gameManager, int mainNum)
 	{
-		NewGame.PlayStage(gameManager, mainNum);
+		gameManager.currentGameStage = new GameStageData(false, true, false, StageSelectAreaType.YGArea, StageType.Normal, mainNum, 0);
+		gameManager.DidFinishedSceneTransition();
 		Application.LoadLevel("Game");
 		EngineHost.Step(0f);
 		GameObject uiContainer = new GameObject("UIContainer");
@@ -52,7 +54,7 @@ public class CharacterTests
 		pub.PopupButtonDo(PopupButtonType.Yes);
 		gameManager.SetEntryMerc(gameManager.GetEmptyEntrySlot(), MercenaryId.Azra);
 
-		StageManager stage = OpenStage(gameManager, 1);
+		StageManager stage = ReplayStage(gameManager, 1);
 		Assert.Empty(EngineHost.exceptions);
 		CharacterBehaviorController azra = stage.mercenaries.Single(m => m.characterData.mercenaryId == MercenaryId.Azra);
 		Assert.Equal(SkillSet(CharacterDataPool.instance.GetCharacterData(MercenaryId.Azra)), SkillsOf(azra));
@@ -81,8 +83,7 @@ public class CharacterTests
 	[Fact]
 	public void EveryMercenaryTypeLoadsWithItsSkillSet()
 	{
-		OpenStage(NewGame.Start(), 1);
-		CharacterManager characters = Camera.main.GetComponent<CharacterManager>();
+		CharacterManager characters = BattleTests.OpenBattle();
 		foreach (MercenaryType type in Enum.GetValues(typeof(MercenaryType)))
 		{
 			if (type == MercenaryType.None || type == MercenaryType.Swordman_N_M || (int)type >= (int)MercenaryType.Orc_Swordman)
