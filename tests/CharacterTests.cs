@@ -78,21 +78,35 @@ public class CharacterTests
 		Assert.Empty(EngineHost.exceptions);
 	}
 
-	// Every mercenary type the game puts on the field loads through PutMercenary with the skill set of its character
-	// data and, if it fires, its projectile. Swordman_N_M is left out: the game holds no character data for it.
+	// Every character type the game puts on the field loads with the skill set of its character data and, if it
+	// fires, its projectile: each mercenary through PutMercenary, each monster and boss through PutEnemyReal with its
+	// AI. Swordman_N_M is left out: the game holds no character data for it.
 	[Fact]
-	public void EveryMercenaryTypeLoadsWithItsSkillSet()
+	public void EveryCharacterTypeLoadsWithItsSkillSet()
 	{
-		CharacterManager characters = BattleTests.OpenBattle();
+		EnemyType[] monsters = (EnemyType[])Enum.GetValues(typeof(EnemyType));
+		CharacterManager characters = BattleTests.OpenBattle(monsters.Select(type => (CharacterType)type).ToArray());
 		foreach (MercenaryType type in Enum.GetValues(typeof(MercenaryType)))
 		{
 			if (type == MercenaryType.None || type == MercenaryType.Swordman_N_M || (int)type >= (int)MercenaryType.Orc_Swordman)
 				continue;
-			CharacterBehaviorController character = characters.PutMercenary(type, new Vector3(400f, 250f, 0f), 1).GetComponent<CharacterBehaviorController>();
-			Assert.Equal(SkillSet(character.characterData), SkillsOf(character));
-			if (character.characterData.rangeHitType == RangeHitType.Projectile)
-				Assert.NotNull(character.attackModule.projectileSet.data.runAni.animationClip);
+			AssertLoaded(characters.PutMercenary(type, new Vector3(400f, 250f, 0f), 1).GetComponent<CharacterBehaviorController>());
+		}
+		foreach (EnemyType type in monsters)
+		{
+			// Stone_Golem and Oculus are no wave's: the stage's direction makes them (CheckCharactersInDirection).
+			Transform made = type == EnemyType.Stone_Golem || type == EnemyType.Oculus ? characters.MakeEnemy(type, 1) : characters.PutEnemyReal(type, new Vector3(900f, 250f, 0f), false, true, false, 1);
+			CharacterBehaviorController monster = made.GetComponent<CharacterBehaviorController>();
+			AssertLoaded(monster);
+			Assert.NotNull(monster.GetComponent<BaseAIController>());
 		}
 		Assert.Empty(EngineHost.exceptions);
+	}
+
+	static void AssertLoaded(CharacterBehaviorController character)
+	{
+		Assert.Equal(SkillSet(character.characterData), SkillsOf(character));
+		if (character.characterData.rangeHitType == RangeHitType.Projectile)
+			Assert.NotNull(character.attackModule.projectileSet.data.runAni.animationClip);
 	}
 }

@@ -26,4 +26,25 @@ public class SkillTests
 		Assert.Equal(atk, aaron.statusData.totalAtk);
 		Assert.Empty(EngineHost.exceptions);
 	}
+
+	// Every skill in every character's skill set: its prefab loads with its controller at the root, as SkillModule
+	// reads it, and its skill data holds its parameters (a skill the data file lacks has no cool time).
+	[Fact]
+	public void EverySkillOfEveryCharacterLoadsItsPrefabControllerAndData()
+	{
+		GameBoot.Fresh();
+		foreach (CharacterType type in System.Enum.GetValues(typeof(CharacterType)))
+		{
+			BaseCharacterData data = CharacterDataPool.instance.GetCharacterData(type);
+			if (data == null)
+				continue;
+			foreach (ActiveSkillSet set in data.activeSkillSet)
+			{
+				GameObject prefab = Resources.Load(EnumUtil.GetStringValue(set.skillId), typeof(GameObject)) as GameObject;
+				Assert.True(prefab != null && prefab.GetComponent<BaseSkillController>() != null, type + ": " + set.skillId);
+				set.Init((int)type >= 200);
+				Assert.True(set.skillData.coolTime > 0f, type + ": " + set.skillId);
+			}
+		}
+	}
 }
