@@ -98,6 +98,9 @@ public class AchieveListDialog : FrameDialog
 		List<BaseAchievementData> achievementDataList = AchievementManager.instance.achievementDataList;
 		int count = achievementDataList.Count;
 		AchievementListData[] listData = new AchievementListData[count];
+		// 행 이미지: 다른 목록의 행처럼 BD_Inner_Assets 공용 그룹의 슬롯 프레임.
+		SpriteAsset spriteAsset = (SpriteAsset)Resources.Load("SpriteAssets/BD_Inner_Assets", typeof(SpriteAsset));
+		EasyMotion2D.Sprite rowSprite = spriteAsset.spriteGroups[(int)SPRITE_GROUP_INDEX.COMMON_STUFF].frames[43];
 		for(int i = 0; i < count; i++) {
 			BaseAchievementData achieveData = achievementDataList[i];
 			AchievementStateType state = achieveData.achievementState;
@@ -113,7 +116,7 @@ public class AchieveListDialog : FrameDialog
 				color = new Color(0.5f, 0.5f, 0.5f, 1f);
 			}
 
-			listData[i] = new AchievementListData(i, null, achieveData.title, color, state == AchievementStateType.Clear);
+			listData[i] = new AchievementListData(i, rowSprite, achieveData.title, color, state == AchievementStateType.Clear);
 		}
 
 		return listData;
