@@ -1,23 +1,31 @@
+using UnityEngine;
 using Xunit;
 
 public class AchievementTests
 {
+	// The first win, as the battle's report clears the stage; in the hall of fame a touch on the achievement's row
+	// selects it, a double tap asks to receive it, and Yes on the asking popup pays it.
 	[Fact]
-	public void AGoldAchievementClearsAtItsGoalAndItsRewardIsPaid()
+	public void AnAchievementReachedInPlayIsSelectedInTheHallOfFameAndItsRewardPaid()
 	{
 		GameManager gameManager = NewGame.Start();
-		BaseAchievementData achievement = AchievementManager.instance.GetAchievementData(AchievementId.GoldAcquisitionAch01);
+		BaseAchievementData firstWin = AchievementManager.instance.GetAchievementData(AchievementId.WinCountAch01);
+		NewGame.PlayStage(gameManager, 1);
+		gameManager.StageClear();
+		Assert.Equal(AchievementStateType.Clear, firstWin.achievementState);
 
-		gameManager.ApplyReward(9999, 0, ItemIndexType.None);
-		Assert.Equal(AchievementStateType.Close, achievement.achievementState);
-		gameManager.ApplyReward(1, 0, ItemIndexType.None);
-		Assert.Equal(AchievementStateType.Clear, achievement.achievementState);
-		Assert.Equal(AchievementStateType.Clear, gameManager.commonSaveData._achievements[(int)AchievementId.GoldAcquisitionAch01]);
+		HallOfFameController hallOfFame = NewGame.EnterBuilding<HallOfFameController>("HallOfFame");
+		Transform row = GameObject.Find("LinearListItem_0").transform;
+		Vector2 touch = Camera.main.WorldToScreenPoint(row.position);
+		NewGame.Tap(touch);
+		Assert.True(row.Find("MainSelect").GetComponent<EasyMotion2D.SpriteRenderer>().visible);
+		NewGame.Tap(touch);
+		Assert.True(gameManager.popupFloating);
+		hallOfFame.PopupButtonDo(PopupButtonType.Yes);
 
-		// The hall of fame's receive button.
-		achievement.GetReward();
-		Assert.Equal(AchievementStateType.Reward, achievement.achievementState);
-		Assert.Equal(10000 + 1000, gameManager.commonSaveData._ownGolds);
+		Assert.Equal(AchievementStateType.Reward, firstWin.achievementState);
+		Assert.Equal(300, gameManager.commonSaveData._ownGolds);
+		Assert.Empty(EngineHost.exceptions);
 	}
 
 	[Fact]

@@ -1,7 +1,10 @@
+using System;
+using EasyMotion2D;
 using UnityEngine;
+using Xunit;
 
-// A new game in slot 0, started as the main menu's slot select starts one, and a town building entered as the
-// town scene holds it: its controller on the main camera, its owner sprite under BG_Buildings/<name>/Owner.
+// A new game in slot 0, started as the main menu's slot select starts one; the scenes it goes to, built as their
+// scene assets hold them when their level loads; and the touches a player makes.
 public static class NewGame
 {
 	public static GameManager Start()
@@ -12,26 +15,32 @@ public static class NewGame
 		PlayerPrefs.Save();
 		saveData.UpdateVersion();
 		gameManager.SetSaveFile(0, saveData);
+		Action<string> hostLevelLoaded = EngineHost.levelLoaded;
+		EngineHost.levelLoaded = level => {
+			hostLevelLoaded(level);
+			if (level == "LoadingScenePre")
+				new GameObject("LoadingScenePre", typeof(LoadingScenePreController));
+			else if (level == "TownScene")
+				BuildTown();
+			else if (level.StartsWith("YG_"))
+				BuildBattle();
+		};
 		return gameManager;
 	}
 
+	// The town from the street: a touch on the building's sign, its speech touched through, the building open.
 	public static T EnterBuilding<T>(string name) where T : BuildingController
 	{
-		Transform camera = Camera.main.transform;
-		Transform buildings = camera.Find("BG_Buildings");
-		if (buildings == null)
-		{
-			buildings = new GameObject("BG_Buildings").transform;
-			buildings.parent = camera;
-		}
-		Transform building = new GameObject(name).transform;
-		building.parent = buildings;
-		new GameObject("Owner", typeof(EasyMotion2D.SpriteRenderer)).transform.parent = building;
-
-		T controller = camera.gameObject.AddComponent<T>();
-		EngineHost.Step(1f / 30f);
-		controller.Enter();
-		return controller;
+		GameManager.instance.SceneTransition(new TownSceneParamData(SceneType.Town, true, BuildingType.Street));
+		RunUntil(() => Application.loadedLevelName == "TownScene" && GameManager.instance.isAbleTouch);	// the street scrolls in first
+		TouchThroughSpeech();	// the town's news on arrival
+		Tap(Camera.main.WorldToScreenPoint(GameObject.Find("BuildingSigns").transform.Find(name).position));
+		Transform building = Camera.main.transform.Find("BG_Buildings/" + name);
+		Assert.True(building.gameObject.active);
+		Assert.NotNull(GameObject.Find("Plumage(Clone)"));	// the owner's speech
+		TouchThroughSpeech();
+		Assert.True(building.Find("Owner").GetComponent<SpriteRenderer>().visible);
+		return Camera.main.GetComponent<T>();
 	}
 
 	// The stage the stage select sends the player to, as GameManager.SceneTransition records it, and the battle
@@ -40,5 +49,108 @@ public static class NewGame
 	{
 		gameManager.currentGameStage = new GameStageData(false, false, false, StageSelectAreaType.YGArea, StageType.Normal, mainNum, 0);
 		gameManager.DidFinishedSceneTransition();
+	}
+
+	// The stage select's start of stage YG mainNum-0, open as the stage select offers it (the prologue opens the
+	// first): the battle level loaded with its map.
+	public static GameSceneManager EnterBattle(int mainNum)
+	{
+		GameManager.instance.currentProfile._stageOpenNormalYG[mainNum - 1] = StageOpenType.Open;
+		GameManager.instance.SceneTransition(new GameSceneParamData(SceneType.Game, false, StageSelectAreaType.YGArea, StageType.Normal, mainNum, 0));
+		RunUntil(() => Camera.main.GetComponent<GameSceneManager>() != null);
+		EngineHost.Step(1f / 30f);
+		return Camera.main.GetComponent<GameSceneManager>();
+	}
+
+	public static void RunUntil(Func<bool> done)
+	{
+		for (float end = Time.time + 180f; !done() && Time.time < end; )
+			EngineHost.Step(1f / 30f);
+	}
+
+	public static void TouchThroughSpeech()
+	{
+		while (GameObject.Find("Plumage(Clone)") != null)
+			Tap(new Vector2(480, 40));
+	}
+
+	public static void Tap(Vector2 screen)
+	{
+		Input.SetTouches(new Touch { phase = TouchPhase.Began, position = screen });
+		EngineHost.Step(1f / 30f);
+		Input.SetTouches(new Touch { phase = TouchPhase.Ended, position = screen });
+		EngineHost.Step(1f / 30f);
+		Input.SetTouches();
+		EngineHost.Step(1f / 30f);
+	}
+
+	// The town scene: the street with its building signs, each building's background and owner under the camera,
+	// the camera's buttons, and the town's controllers on the camera.
+	static void BuildTown()
+	{
+		Transform camera = Camera.main.transform;
+		foreach (string path in new[] { "EventIndicatorLeft", "EventIndicatorRight", "BackButton/SpriteOrg", "BackButton/SpriteSel", "Btn_ConnectAdSite/SpriteOrg", "Btn_ConnectAdSite/SpriteSel", "Btn_Leaderboard/SpriteOrg", "Btn_Leaderboard/SpriteSel" })
+			Put(camera, path, typeof(SpriteRenderer));
+		Put(camera, "Title/Text", typeof(BitmapFontTextRenderer));
+		Put(camera, "Title/TextShadow", typeof(BitmapFontTextRenderer));
+		Put(null, "BG_Street/00", typeof(SpriteRenderer));
+		Put(null, "BG_Street/01", typeof(SpriteRenderer));
+		new GameObject("SceneData", typeof(StageData));
+		string[] signs = { "Gate", "Barrack", "Forge", "HallOfFame", "Pub", "BlackMarket" };
+		for (int i = 0; i < signs.Length; i++)
+		{
+			Transform sign = Put(null, "BuildingSigns/" + signs[i], typeof(SpriteRenderer), typeof(BoxCollider));
+			sign.position = new Vector3(100f + 150f * i, 0f, 0f);
+			sign.GetComponent<BoxCollider>().size = new Vector3(120f, 120f, 1f);
+			foreach (string part in new[] { "Select", "Event", "New" })
+				Put(sign, part, typeof(SpriteRenderer));
+			Put(sign, "Text", typeof(BitmapFontTextRenderer));
+			Put(sign, "TextShadow", typeof(BitmapFontTextRenderer));
+			if (i > 0)
+			{
+				Put(camera, "BG_Buildings/" + signs[i] + "/Owner", typeof(SpriteRenderer));
+				camera.Find("BG_Buildings/" + signs[i]).gameObject.active = false;
+			}
+		}
+		AddControllers(typeof(DefaultFlicker), typeof(TownSceneDirector), typeof(TownSceneController), typeof(BarrackController),
+			typeof(ForgeController), typeof(HallOfFameController), typeof(PubController), typeof(BlackMarketController));
+	}
+
+	// A battle level: the GUI camera with its UI container, the battle field, and the main camera's managers.
+	static void BuildBattle()
+	{
+		GameObject uiContainer = new GameObject("UIContainer");
+		uiContainer.transform.parent = new GameObject("GUICamera", typeof(Camera), typeof(Camera2D)).transform;
+		new GameObject("InGameMenuIcon", typeof(SpriteRenderer)).transform.parent = uiContainer.transform;
+		new GameObject("1_BattleField");
+		AddControllers(typeof(GameTouchInterface), typeof(ParallaxScroll), typeof(StageManager), typeof(GameSceneManager),
+			typeof(CharacterManager), typeof(GameSceneDirector));
+	}
+
+	// Scene scripts wake together once every object of the scene is there.
+	static void AddControllers(params Type[] types)
+	{
+		GameObject camera = Camera.main.gameObject;
+		camera.active = false;
+		foreach (Type type in types)
+			camera.AddComponent(type);
+		camera.active = true;
+	}
+
+	static Transform Put(Transform parent, string path, params Type[] components)
+	{
+		foreach (string name in path.Split('/'))
+		{
+			Transform child = parent == null ? (GameObject.Find(name) != null ? GameObject.Find(name).transform : null) : parent.Find(name);
+			if (child == null)
+			{
+				child = new GameObject(name).transform;
+				child.parent = parent;
+			}
+			parent = child;
+		}
+		foreach (Type type in components)
+			parent.gameObject.AddComponent(type);
+		return parent;
 	}
 }

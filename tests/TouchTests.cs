@@ -43,4 +43,24 @@ public class TouchTests
 			new KeyValuePair<TouchState, Transform>(TouchState.Began, null) }, listener.presses);
 		Assert.Empty(EngineHost.exceptions);
 	}
+
+	// In battle: a touch on a mercenary selects him, a touch on open ground orders him there and marks the spot.
+	[Fact]
+	public void AMoveOrderMovesTheSelectedMercenaryAndMarksTheSpot()
+	{
+		NewGame.Start();
+		GameSceneManager battle = NewGame.EnterBattle(1);
+		NewGame.RunUntil(() => battle.ableToControl);
+		Transform aaron = Camera.main.GetComponent<StageManager>().mercenaries[0].transform;
+		Vector3 spot = new Vector3(aaron.position.x + 300f, 200f, 0f);
+
+		NewGame.Tap(Camera.main.WorldToScreenPoint(aaron.position + new Vector3(0f, 20f, 0f)));
+		NewGame.Tap(Camera.main.WorldToScreenPoint(spot));
+		Assert.NotNull(GameObject.Find("UIContainer").transform.Find("TouchPointer"));
+		EngineHost.Run(4f);
+
+		Assert.True(Vector3.Distance(spot, aaron.position) < 20f);
+		Assert.Null(GameObject.Find("UIContainer").transform.Find("TouchPointer"));
+		Assert.Empty(EngineHost.exceptions);
+	}
 }
