@@ -16,28 +16,6 @@ public class CharacterTests
 		return character.skillModule.skillControllers.Select(c => c.skillData.skillId.ToString()).ToArray();
 	}
 
-	// A cleared stage played again (a replay, as GameManager.SceneTransition records it) and opened as StageTests opens
-	// one: the Game scene's GUI camera, battle field, and the main camera's managers and director, which loads the
-	// stage's replay map and brings the entry in.
-	static StageManager ReplayStage(GameManager gameManager, int mainNum)
-	{
-		gameManager.currentGameStage = new GameStageData(false, true, false, StageSelectAreaType.YGArea, StageType.Normal, mainNum, 0);
-		gameManager.DidFinishedSceneTransition();
-		Application.LoadLevel("Game");
-		EngineHost.Step(0f);
-		GameObject uiContainer = new GameObject("UIContainer");
-		uiContainer.transform.parent = new GameObject("GUICamera", typeof(Camera), typeof(Camera2D)).transform;
-		new GameObject("InGameMenuIcon", typeof(SpriteRenderer)).transform.parent = uiContainer.transform;
-		new GameObject("1_BattleField");
-		GameObject camera = Camera.main.gameObject;
-		camera.active = false;
-		foreach (Type type in new[] { typeof(GameTouchInterface), typeof(ParallaxScroll), typeof(StageManager), typeof(GameSceneManager), typeof(CharacterManager), typeof(GameSceneDirector) })
-			camera.AddComponent(type);
-		camera.active = true;
-		EngineHost.Step(1f / 30f);
-		return camera.GetComponent<StageManager>();
-	}
-
 	// Azra (a wizard, hired for sefirahs once the first stage is cleared) is hired at the pub and put in the entry as
 	// the barrack does; the first stage played again brings her in with her skill set, and told to attack as a touch
 	// on a monster tells her, she hits its first monster from afar with her magic ball.
@@ -54,14 +32,15 @@ public class CharacterTests
 		pub.PopupButtonDo(PopupButtonType.Yes);
 		gameManager.SetEntryMerc(gameManager.GetEmptyEntrySlot(), MercenaryId.Azra);
 
-		StageManager stage = ReplayStage(gameManager, 1);
+		NewGame.EnterBattle(1);
+		StageManager stage = Camera.main.GetComponent<StageManager>();
 		Assert.Empty(EngineHost.exceptions);
 		CharacterBehaviorController azra = stage.mercenaries.Single(m => m.characterData.mercenaryId == MercenaryId.Azra);
 		Assert.Equal(SkillSet(CharacterDataPool.instance.GetCharacterData(MercenaryId.Azra)), SkillsOf(azra));
 
 		CharacterBehaviorController orc = null;
 		bool fired = false;
-		while (Time.time < 20f && (orc == null || orc.statusData.currentHp == orc.statusData.totalMaxHp))
+		for (float end = Time.time + 20f; Time.time < end && (orc == null || orc.statusData.currentHp == orc.statusData.totalMaxHp); )
 		{
 			EngineHost.Step(1f / 30f);
 			if (orc == null)

@@ -52,14 +52,21 @@ public static class NewGame
 	}
 
 	// The stage select's start of stage YG mainNum-0, open as the stage select offers it (the prologue opens the
-	// first): the battle level loaded with its map.
+	// first; a cleared one is played again): the battle level loaded with its map, its opening story touched
+	// through until the player has control.
 	public static GameSceneManager EnterBattle(int mainNum)
 	{
-		GameManager.instance.currentProfile._stageOpenNormalYG[mainNum - 1] = StageOpenType.Open;
+		if (GameManager.instance.currentProfile._stageOpenNormalYG[mainNum - 1] == StageOpenType.Close)
+			GameManager.instance.currentProfile._stageOpenNormalYG[mainNum - 1] = StageOpenType.Open;
 		GameManager.instance.SceneTransition(new GameSceneParamData(SceneType.Game, false, StageSelectAreaType.YGArea, StageType.Normal, mainNum, 0));
 		RunUntil(() => Camera.main.GetComponent<GameSceneManager>() != null);
-		EngineHost.Step(1f / 30f);
-		return Camera.main.GetComponent<GameSceneManager>();
+		GameSceneManager battle = Camera.main.GetComponent<GameSceneManager>();
+		while (!battle.ableToControl && Time.time < 180f)
+		{
+			RunUntil(() => battle.ableToControl || GameObject.Find("Plumage(Clone)") != null);
+			TouchThroughSpeech();
+		}
+		return battle;
 	}
 
 	public static void RunUntil(Func<bool> done)

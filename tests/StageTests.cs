@@ -25,27 +25,12 @@ public class StageTests
 		NewGame.PlayStage(gameManager, 1);
 		gameManager.StageClear();
 
-		// The stage select sends the player to stage 2 as its touch on the selected icon does; the loading level holds
-		// its controller, the Game scene its GUI camera, battle field and the main camera's managers and director.
-		Action<string> bootLevelLoaded = EngineHost.levelLoaded;
-		EngineHost.levelLoaded = level => {
-			bootLevelLoaded(level);
-			if (level == "LoadingScenePre")
-				new GameObject("LoadingScenePre", typeof(LoadingScenePreController));
-		};
-		gameManager.SceneTransition(new GameSceneParamData(SceneType.Game, true, StageSelectAreaType.YGArea, StageType.Normal, 2, 0));
-		EngineHost.Run(12f);	// after the achievement notices the clears raised
+		// The stage select sends the player to stage 2 as its touch on the selected icon does; the Game scene is built
+		// as its level loads (NewGame), and the director loads the stage's first-play map.
+		Assert.Equal(StageOpenType.Open, profile._stageOpenNormalYG[1]);
+		NewGame.EnterBattle(2);
 		Assert.Equal("YG_02_0", Application.loadedLevelName);
-		GameObject uiContainer = new GameObject("UIContainer");
-		uiContainer.transform.parent = new GameObject("GUICamera", typeof(Camera), typeof(EasyMotion2D.Camera2D)).transform;
-		new GameObject("InGameMenuIcon", typeof(EasyMotion2D.SpriteRenderer)).transform.parent = uiContainer.transform;
-		new GameObject("1_BattleField");
 		GameObject camera = Camera.main.gameObject;
-		camera.active = false;
-		foreach (Type type in new[] { typeof(GameTouchInterface), typeof(ParallaxScroll), typeof(StageManager), typeof(GameSceneManager), typeof(CharacterManager), typeof(GameSceneDirector) })
-			camera.AddComponent(type);
-		camera.active = true;
-		EngineHost.Step(1f / 30f);
 
 		StageDataCopy map = camera.GetComponent<GameSceneDirector>().stageData;
 		Assert.Equal("2. Forest Road", map._segments[0]._titleText);
