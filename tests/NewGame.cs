@@ -22,7 +22,7 @@ public static class NewGame
 				new GameObject("LoadingScenePre", typeof(LoadingScenePreController));
 			else if (level == "TownScene")
 				BuildTown();
-			else if (level.StartsWith("YG_"))
+			else if (level.StartsWith("YG_") || level.StartsWith("NF_"))
 				BuildBattle();
 		};
 		return gameManager;
