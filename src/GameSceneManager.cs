@@ -483,7 +483,8 @@ public class GameSceneManager : MonoBehaviour, IBattleTimerCallback, IImageEffec
 				// 이하, 클리어 처리.
 				if(-1 == _currentSegmentNumber)		// 승리(-1)
 				{
-					AchievementManager.instance.CheckSpecialClear(_stageManager.slotMercenaries);
+					if (!_gameManager.currentGameStage.isPrologue)
+						AchievementManager.instance.CheckSpecialClear(_stageManager.slotMercenaries);
 					_gameManager.StageClear();
 
 					if(null != _touchMessageEffecter)
