@@ -119,8 +119,8 @@ public static class NewGame
 				camera.Find("BG_Buildings/" + signs[i]).gameObject.active = false;
 			}
 		}
-		AddControllers(typeof(DefaultFlicker), typeof(TownSceneDirector), typeof(TownSceneController), typeof(BarrackController),
-			typeof(ForgeController), typeof(HallOfFameController), typeof(PubController), typeof(BlackMarketController));
+		AddControllers(typeof(DefaultFlicker), typeof(TownSceneDirector), typeof(BarrackController), typeof(ForgeController),
+			typeof(HallOfFameController), typeof(PubController), typeof(BlackMarketController), typeof(TownSceneController));
 	}
 
 	// A battle level: the GUI camera with its UI container, the battle field, and the main camera's managers.
