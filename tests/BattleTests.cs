@@ -24,16 +24,10 @@ public class BattleTests
 		GameManager gameManager = NewGame.Start();
 		Application.LoadLevel("Game");
 		EngineHost.Step(0f);
-		GameObject uiContainer = new GameObject("UIContainer");
-		uiContainer.transform.parent = new GameObject("GUICamera", typeof(Camera), typeof(Camera2D)).transform;
-		new GameObject("InGameMenuIcon", typeof(EasyMotion2D.SpriteRenderer)).transform.parent = uiContainer.transform;
-		new GameObject("1_BattleField");
+		NewGame.BuildBattleField();
 		gameManager.DidFinishedSceneTransition();
+		NewGame.AddControllers(typeof(GameTouchInterface), typeof(ParallaxScroll), typeof(StageManager), typeof(GameSceneManager), typeof(CharacterManager));
 		GameObject camera = Camera.main.gameObject;
-		camera.active = false;
-		foreach (Type type in new[] { typeof(GameTouchInterface), typeof(ParallaxScroll), typeof(StageManager), typeof(GameSceneManager), typeof(CharacterManager) })
-			camera.AddComponent(type);
-		camera.active = true;
 
 		GameObject mapObject = new GameObject("Map");
 		mapObject.active = false;

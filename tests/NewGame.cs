@@ -61,7 +61,7 @@ public static class NewGame
 		GameManager.instance.SceneTransition(new GameSceneParamData(SceneType.Game, false, StageSelectAreaType.YGArea, StageType.Normal, mainNum, 0));
 		RunUntil(() => Camera.main.GetComponent<GameSceneManager>() != null);
 		GameSceneManager battle = Camera.main.GetComponent<GameSceneManager>();
-		while (!battle.ableToControl && Time.time < 180f)
+		for (float end = Time.time + 180f; !battle.ableToControl && Time.time < end; )
 		{
 			RunUntil(() => battle.ableToControl || GameObject.Find("Plumage(Clone)") != null);
 			TouchThroughSpeech();
@@ -126,16 +126,22 @@ public static class NewGame
 	// A battle level: the GUI camera with its UI container, the battle field, and the main camera's managers.
 	static void BuildBattle()
 	{
-		GameObject uiContainer = new GameObject("UIContainer");
-		uiContainer.transform.parent = new GameObject("GUICamera", typeof(Camera), typeof(Camera2D)).transform;
-		new GameObject("InGameMenuIcon", typeof(SpriteRenderer)).transform.parent = uiContainer.transform;
-		new GameObject("1_BattleField");
+		BuildBattleField();
 		AddControllers(typeof(GameTouchInterface), typeof(ParallaxScroll), typeof(StageManager), typeof(GameSceneManager),
 			typeof(CharacterManager), typeof(GameSceneDirector));
 	}
 
+	// The battle scene's objects that its managers find: the GUI camera with its UI container, and the battle field.
+	internal static void BuildBattleField()
+	{
+		GameObject uiContainer = new GameObject("UIContainer");
+		uiContainer.transform.parent = new GameObject("GUICamera", typeof(Camera), typeof(Camera2D)).transform;
+		new GameObject("InGameMenuIcon", typeof(SpriteRenderer)).transform.parent = uiContainer.transform;
+		new GameObject("1_BattleField");
+	}
+
 	// Scene scripts wake together once every object of the scene is there.
-	static void AddControllers(params Type[] types)
+	internal static void AddControllers(params Type[] types)
 	{
 		GameObject camera = Camera.main.gameObject;
 		camera.active = false;
