@@ -79,6 +79,8 @@ public class AnimationModule : MonoBehaviour {
             if (_listener != null && _isSendingEndEvent == false) {
                 StartCoroutine(SendEvent(_cancelEvent, _currentAniData, _listener));    
             }
+        } else {
+            StopAllCoroutines();
         }
 
         SpriteAnimationState spriteAnim = _spriteAnimation[animationData.animationClip.name];
