@@ -43,6 +43,23 @@ public class StageTests
 		Assert.Empty(EngineHost.exceptions);
 	}
 
+	// Endless Graveyard keeps up to 15 monsters on the field (StageManager.RepeatEnemyPhase), each of a type picked
+	// at random: each type's pool holds at least 15 (CharacterManager pools 3 for each time the wave lists a type), as
+	// a type the pool lacks is waited for (WaitForRecycling), each wait moves the wave on a phase, and once past its
+	// phase count the wave, with it the stage, ended on the next empty field long before the timer.
+	[Fact]
+	public void TheEndlessArenaPoolsAsManyOfEachMonsterAsTheFieldHolds()
+	{
+		CharacterManager characters = BattleTests.OpenBattle();
+		GameObject mapObject = (GameObject)Resources.Load(MapPath(StageSelectAreaType.NFArea, StageType.Infinite, 2, 0, false), typeof(GameObject));
+		characters.SetStageData(new StageDataCopy(mapObject.GetComponent<StageData>()));
+		characters.LoadSegmentEnemies();
+		foreach (MonsterSetting monster in mapObject.GetComponent<StageData>()._monsterSettings)
+			for (int i = 0; i < 15; i++)
+				Assert.NotNull(characters.PutEnemyReal(monster._type, new Vector3(1500f, 250f, 0f), false, true, false, 44));
+		Assert.Empty(EngineHost.exceptions);
+	}
+
 	// Every stage the stage select offers (the profile's stage arrays; of the arenas, only Nefardart's are ever
 	// opened), first play and replay: its map and stage data load, every monster and boss is met in some stage,
 	// each chapter's ending is played, every character a map names loads (its prefab and its module data), and a
