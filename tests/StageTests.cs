@@ -60,6 +60,20 @@ public class StageTests
 		Assert.Empty(EngineHost.exceptions);
 	}
 
+	// Endless Graveyard ends only by its timer: its random wave (StageManager.RepeatEnemyPhase, one monster each phase
+	// delay less 0.5 s) holds more monsters than the timer can bring out, as an emptied wave ends the stage.
+	[Fact]
+	public void TheEndlessArenaWaveHoldsMoreMonstersThanItsTimerBringsOut()
+	{
+		StageData map = ((GameObject)Resources.Load(MapPath(StageSelectAreaType.NFArea, StageType.Infinite, 2, 0, false), typeof(GameObject))).GetComponent<StageData>();
+		Wave wave = map._segments[0]._waves[0];
+		RandomDungeon randomSet = new RandomDungeon(wave._phases, wave.m_OutMonsterNum);
+		int monsters = 0;
+		while (randomSet.OneMonsterSet() != null)
+			monsters++;
+		Assert.True(monsters > map.m_AllTimer / (wave._phases[0]._phaseDelay - 0.5f), monsters + " monsters");
+	}
+
 	// Every stage the stage select offers (the profile's stage arrays; of the arenas, only Nefardart's are ever
 	// opened), first play and replay: its map and stage data load, every monster and boss is met in some stage,
 	// each chapter's ending is played, every character a map names loads (its prefab and its module data), and a
