@@ -51,17 +51,13 @@ public class SkillTests
 		}
 	}
 
-	// Records the events of its animation; on the End it plays standby with no listener, as HitModule's End does.
+	// Records the events of its animation.
 	class AnimationListener : IAnimationModuleListener
 	{
 		public readonly List<CherryEventType> events = new List<CherryEventType>();
-		public AnimationModule module;
-		public CherryAnimationData next;
 		public void ReceiveAnimationEvent(CherryAnimationEvent evt, CherryAnimationData aniData)
 		{
 			events.Add(evt.eventType);
-			if (evt.eventType == CherryEventType.End && next != null)
-				module.Play(next, null);
 		}
 	}
 
@@ -92,22 +88,56 @@ public class SkillTests
 	}
 
 	// A skill whose animation starts on the frame the hit animation stops, before the hit's End (due on that frame)
-	// is sent, still gets its own End: the hit's late End, whose listener plays standby, does not overtake it.
+	// is sent, still gets its own End: the hit's late End, on which HitModule plays standby, does not overtake it.
 	[Fact]
 	public void AnAnimationStartedOnTheFrameThePreviousOneStopsGetsItsEnd()
 	{
-		GameBoot.Fresh();
-		GameObject monster = new GameObject("Monster", typeof(SpriteAnimation), typeof(AnimationModule), typeof(SkillStarter));
-		AnimationModule module = monster.GetComponent<AnimationModule>();
-		AnimationListener hit = new AnimationListener { module = module, next = Animation(module, "Animations/Common/Standby") };
+		CharacterManager characters = BattleTests.OpenBattle(CharacterType.Orc_Swordman);
+		CharacterBehaviorController orc = characters.PutEnemyReal(EnemyType.Orc_Swordman, new Vector3(700f, 250f, 0f), false, true, false, 1).GetComponent<CharacterBehaviorController>();
 		AnimationListener skill = new AnimationListener();
-		SkillStarter starter = monster.GetComponent<SkillStarter>();
+		SkillStarter starter = orc.gameObject.AddComponent<SkillStarter>();
 		starter.skill = skill;
-		starter.skillAnimation = Animation(module, "Animations/Common/Skill");
-		module.Play(Animation(module, "Animations/Common/Hit"), hit);
+		EngineHost.Run(1f);
+		orc.hitModule.Hit(new InvokerData(orc, InvokerDataType.Attacking) { damageMotion = true }, null);
+		starter.skillAnimation = Animation(orc.animationModule, "Animations/Common/Skill");
 		EngineHost.Run(2f);
 		Assert.Null(starter.skillAnimation);
 		Assert.Equal(new[] { CherryEventType.End }, skill.events);
+		Assert.Empty(EngineHost.exceptions);
+	}
+
+	// Hits its monster on the frame its attack clip stops, before that clip's End is sent, as a blow landing on that
+	// frame does: its Update runs after the sprite animation's.
+	class HitOnAttackStop : MonoBehaviour
+	{
+		public CharacterBehaviorController hitter;
+		public bool hit;
+		void Update()
+		{
+			CharacterBehaviorController monster = GetComponent<CharacterBehaviorController>();
+			if (!hit && monster.attackModule.isAttackingAnimation && !monster.animationModule.IsPlaying())
+			{
+				hit = true;
+				monster.hitModule.Hit(new InvokerData(hitter, InvokerDataType.Attacking) { damageMotion = true }, null);
+			}
+		}
+	}
+
+	// A monster whose attack clip is replaced by its hit clip on the frame it stops, before its End is sent, learns that
+	// its attack is over, and its hit module that its hit is over: it attacks again.
+	[Fact]
+	public void AnAttackReplacedOnTheFrameItStopsLeavesItsMonsterAbleToAttackAgain()
+	{
+		CharacterManager characters = BattleTests.OpenBattle(CharacterType.Orc_Swordman);
+		CharacterBehaviorController mercenary = BattleTests.PutMercenary(characters, 400f);
+		CharacterBehaviorController orc = characters.PutEnemyReal(EnemyType.Orc_Swordman, new Vector3(900f, 250f, 0f), false, true, false, 1).GetComponent<CharacterBehaviorController>();
+		HitOnAttackStop blow = orc.gameObject.AddComponent<HitOnAttackStop>();
+		blow.hitter = mercenary;
+		NewGame.RunUntil(() => blow.hit);
+		int hp = mercenary.statusData.currentHp;
+		EngineHost.Run(5f);
+		Assert.True(blow.hit);
+		Assert.True(mercenary.statusData.currentHp < hp);
 		Assert.Empty(EngineHost.exceptions);
 	}
 }

@@ -79,8 +79,6 @@ public class AnimationModule : MonoBehaviour {
             if (_listener != null && _isSendingEndEvent == false) {
                 StartCoroutine(SendEvent(_cancelEvent, _currentAniData, _listener));    
             }
-        } else {
-            StopAllCoroutines();
         }
 
         SpriteAnimationState spriteAnim = _spriteAnimation[animationData.animationClip.name];
@@ -152,7 +150,7 @@ public class AnimationModule : MonoBehaviour {
 
             if (listener != null)
             {
-                if (evt.eventType == CherryEventType.End) {
+                if (evt.eventType == CherryEventType.End && aniData.Equals(_currentAniData)) {
                     _isSendingEndEvent = true;
                 }
                 StartCoroutine(SendEvent(evt, aniData, listener));

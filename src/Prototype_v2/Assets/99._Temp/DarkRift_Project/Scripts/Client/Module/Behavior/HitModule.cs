@@ -571,7 +571,8 @@ public sealed class HitModule : MonoBehaviour, IAnimationModuleListener {
       case CherryEventType.End:
         for(int i = 0; i < _hitAniData.Length; i++) {
           if(_hitAniData[i].Equals(aniData)) {
-            _animationModule.Play(_selfController.defaultAniDataArray[0], null);
+            if(aniData.Equals(_animationModule.currentAniData))
+              _animationModule.Play(_selfController.defaultAniDataArray[0], null);
             _attackModule.Resume();
             _moveModule.Resume();
             break;
