@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.Reflection;
-using EasyMotion2D;
 using UnityEngine;
 using Xunit;
 
@@ -51,58 +48,39 @@ public class SkillTests
 		}
 	}
 
-	// Records the events of its animation.
-	class AnimationListener : IAnimationModuleListener
+	// A monster's AI: its Update, after the sprite animation's, starts its skill once its hit animation has stopped.
+	class SkillOnHitStop : MonoBehaviour
 	{
-		public readonly List<CherryEventType> events = new List<CherryEventType>();
-		public void ReceiveAnimationEvent(CherryAnimationEvent evt, CherryAnimationData aniData)
-		{
-			events.Add(evt.eventType);
-		}
-	}
-
-	// A monster's AI: its Update, after the sprite animation's, starts its skill once the hit animation has stopped.
-	class SkillStarter : MonoBehaviour
-	{
-		public AnimationListener skill;
-		public CherryAnimationData skillAnimation;
+		public bool armed;
 		void Update()
 		{
-			AnimationModule module = GetComponent<AnimationModule>();
-			if (skillAnimation != null && !module.IsPlaying())
+			CharacterBehaviorController monster = GetComponent<CharacterBehaviorController>();
+			if (armed && !monster.animationModule.IsPlaying())
 			{
-				module.Play(skillAnimation, skill);
-				skillAnimation = null;
+				armed = false;
+				monster.OnSkill(monster.attackModule.targetTransform, 0);
 			}
 		}
 	}
 
-	static CherryAnimationData Animation(AnimationModule module, string clip)
-	{
-		CherryAnimationData data = new CherryAnimationData();
-		typeof(CherryAnimationData).GetField("_animationClip", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(data, Resources.Load(clip, typeof(SpriteAnimationClip)));
-		typeof(CherryAnimationData).GetField("_events", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(data, new List<CherryAnimationEvent>());
-		data.Init();
-		module.AddClip(data);
-		return data;
-	}
-
-	// A skill whose animation starts on the frame the hit animation stops, before the hit's End (due on that frame)
-	// is sent, still gets its own End: the hit's late End, on which HitModule plays standby, does not overtake it.
+	// A skill that a monster starts on the frame its hit animation stops, before the hit's End (due on that frame) is
+	// sent, runs to its end: the hit's late End neither plays standby over it nor lets the monster's attack take its place.
 	[Fact]
-	public void AnAnimationStartedOnTheFrameThePreviousOneStopsGetsItsEnd()
+	public void ASkillStartedOnTheFrameTheHitStopsRunsToItsEnd()
 	{
-		CharacterManager characters = BattleTests.OpenBattle(CharacterType.Orc_Swordman);
-		CharacterBehaviorController orc = characters.PutEnemyReal(EnemyType.Orc_Swordman, new Vector3(700f, 250f, 0f), false, true, false, 1).GetComponent<CharacterBehaviorController>();
-		AnimationListener skill = new AnimationListener();
-		SkillStarter starter = orc.gameObject.AddComponent<SkillStarter>();
-		starter.skill = skill;
-		EngineHost.Run(1f);
-		orc.hitModule.Hit(new InvokerData(orc, InvokerDataType.Attacking) { damageMotion = true }, null);
-		starter.skillAnimation = Animation(orc.animationModule, "Animations/Common/Skill");
-		EngineHost.Run(2f);
-		Assert.Null(starter.skillAnimation);
-		Assert.Equal(new[] { CherryEventType.End }, skill.events);
+		CharacterManager characters = BattleTests.OpenBattle(CharacterType.Skeleton_Knight);
+		BattleTests.PutMercenary(characters, 400f);
+		CharacterBehaviorController knight = characters.PutEnemyReal(EnemyType.Skeleton_Knight, new Vector3(700f, 250f, 0f), false, true, false, 1).GetComponent<CharacterBehaviorController>();
+		NewGame.RunUntil(() => knight.attackModule.isAttackingAnimation);
+		knight.GetComponent<BaseAIController>().Deactivate();
+		NewGame.RunUntil(() => !knight.attackModule.isAttackingAnimation);
+		SkillOnHitStop starter = knight.gameObject.AddComponent<SkillOnHitStop>();
+		knight.hitModule.Hit(new InvokerData(knight, InvokerDataType.Attacking) { damageMotion = true }, null);
+		starter.armed = true;
+		NewGame.RunUntil(() => knight.currentCondition == ConditionType.Skill);
+		EngineHost.Run(3f);
+		Assert.False(starter.armed);
+		Assert.NotEqual(ConditionType.Skill, knight.currentCondition);
 		Assert.Empty(EngineHost.exceptions);
 	}
 

@@ -569,10 +569,11 @@ public sealed class HitModule : MonoBehaviour, IAnimationModuleListener {
         }
         break;
       case CherryEventType.End:
+        if(!aniData.Equals(_animationModule.currentAniData))
+          goto case CherryEventType.Cancel;
         for(int i = 0; i < _hitAniData.Length; i++) {
           if(_hitAniData[i].Equals(aniData)) {
-            if(aniData.Equals(_animationModule.currentAniData))
-              _animationModule.Play(_selfController.defaultAniDataArray[0], null);
+            _animationModule.Play(_selfController.defaultAniDataArray[0], null);
             _attackModule.Resume();
             _moveModule.Resume();
             break;
