@@ -48,17 +48,18 @@ public class SkillTests
 		}
 	}
 
-	// A monster's AI: its Update, after the sprite animation's, starts its skill once its hit animation has stopped.
-	class SkillOnHitStop : MonoBehaviour
+	// Acts on the frame its character's playing clip stops, before that clip's End is sent: its Update runs after the
+	// sprite animation's, as a monster AI's or a blow landing on that frame does.
+	class OnClipStop : MonoBehaviour
 	{
-		public bool armed;
+		public System.Action act;
 		void Update()
 		{
-			CharacterBehaviorController monster = GetComponent<CharacterBehaviorController>();
-			if (armed && !monster.animationModule.IsPlaying())
+			if (act != null && !GetComponent<CharacterBehaviorController>().animationModule.IsPlaying())
 			{
-				armed = false;
-				monster.OnSkill(monster.attackModule.targetTransform, 0);
+				System.Action acting = act;
+				act = null;
+				acting();
 			}
 		}
 	}
@@ -74,31 +75,14 @@ public class SkillTests
 		NewGame.RunUntil(() => knight.attackModule.isAttackingAnimation);
 		knight.GetComponent<BaseAIController>().Deactivate();
 		NewGame.RunUntil(() => !knight.attackModule.isAttackingAnimation);
-		SkillOnHitStop starter = knight.gameObject.AddComponent<SkillOnHitStop>();
+		OnClipStop starter = knight.gameObject.AddComponent<OnClipStop>();
 		knight.hitModule.Hit(new InvokerData(knight, InvokerDataType.Attacking) { damageMotion = true }, null);
-		starter.armed = true;
+		starter.act = () => knight.OnSkill(knight.attackModule.targetTransform, 0);
 		NewGame.RunUntil(() => knight.currentCondition == ConditionType.Skill);
 		EngineHost.Run(3f);
-		Assert.False(starter.armed);
+		Assert.Null(starter.act);
 		Assert.NotEqual(ConditionType.Skill, knight.currentCondition);
 		Assert.Empty(EngineHost.exceptions);
-	}
-
-	// Hits its monster on the frame its attack clip stops, before that clip's End is sent, as a blow landing on that
-	// frame does: its Update runs after the sprite animation's.
-	class HitOnAttackStop : MonoBehaviour
-	{
-		public CharacterBehaviorController hitter;
-		public bool hit;
-		void Update()
-		{
-			CharacterBehaviorController monster = GetComponent<CharacterBehaviorController>();
-			if (!hit && monster.attackModule.isAttackingAnimation && !monster.animationModule.IsPlaying())
-			{
-				hit = true;
-				monster.hitModule.Hit(new InvokerData(hitter, InvokerDataType.Attacking) { damageMotion = true }, null);
-			}
-		}
 	}
 
 	// A monster whose attack clip is replaced by its hit clip on the frame it stops, before its End is sent, learns that
@@ -109,12 +93,13 @@ public class SkillTests
 		CharacterManager characters = BattleTests.OpenBattle(CharacterType.Orc_Swordman);
 		CharacterBehaviorController mercenary = BattleTests.PutMercenary(characters, 400f);
 		CharacterBehaviorController orc = characters.PutEnemyReal(EnemyType.Orc_Swordman, new Vector3(900f, 250f, 0f), false, true, false, 1).GetComponent<CharacterBehaviorController>();
-		HitOnAttackStop blow = orc.gameObject.AddComponent<HitOnAttackStop>();
-		blow.hitter = mercenary;
-		NewGame.RunUntil(() => blow.hit);
+		NewGame.RunUntil(() => orc.attackModule.isAttackingAnimation);
+		OnClipStop blow = orc.gameObject.AddComponent<OnClipStop>();
+		blow.act = () => orc.hitModule.Hit(new InvokerData(mercenary, InvokerDataType.Attacking) { damageMotion = true }, null);
+		NewGame.RunUntil(() => blow.act == null);
 		int hp = mercenary.statusData.currentHp;
 		EngineHost.Run(5f);
-		Assert.True(blow.hit);
+		Assert.Null(blow.act);
 		Assert.True(mercenary.statusData.currentHp < hp);
 		Assert.Empty(EngineHost.exceptions);
 	}
