@@ -255,16 +255,19 @@ public class SpeechDialog : FrameDialog, IImageEffectCallback
 		
 		base.ForceFadeIn();
 		
-		ImageEffect.instance.StopFade( this._plumageRenderer );
-		this._plumageRenderer.color.a = 1.0f;
-		this._plumageRenderer.visible = true;
+		if( this._plumageRenderer != null )
+		{
+			ImageEffect.instance.StopFade( this._plumageRenderer );
+			this._plumageRenderer.color.a = 1.0f;
+			this._plumageRenderer.visible = true;
+		}
 	}
 	
 	//-------------------------------------------------------------------------------------------
 	public void FadeIn( IEFadeData fadeData )
 	{
 		if( this._speechPortrait != null ) this._speechPortrait.FadeIn( fadeData._duration, fadeData._destValue, fadeData._delay );
-		this._speechNameTag.FadeIn( fadeData );
+		if( this._speechNameTag != null ) this._speechNameTag.FadeIn( fadeData );
 		
 		base.FadeIn( fadeData );
 	}
@@ -272,7 +275,7 @@ public class SpeechDialog : FrameDialog, IImageEffectCallback
 	//-------------------------------------------------------------------------------------------
 	public void Deactivate()
 	{
-		this._speechPortrait.spriteRenderer.visible			= false;
+		if( this._speechPortrait != null ) this._speechPortrait.spriteRenderer.visible			= false;
 		this._selfTransform.gameObject.SetActiveRecursively( false );
 	}
 	
@@ -379,7 +382,7 @@ public class SpeechDialog : FrameDialog, IImageEffectCallback
 	public void SetSpeechData( SpeechData speechData )
 	{
 		this._nextLine = SpeechLineStateType.UpperLine;
-		this._plumageRenderer.color.a = 1.0f;
+		if( this._plumageRenderer != null ) this._plumageRenderer.color.a = 1.0f;
 		this.PageTo( speechData );
 	}
 	
