@@ -17,6 +17,9 @@ public class SpeechPortrait : CompoundSprite
 	{
 		this._selfTransform.name = "portrait";
 		this._oldPortraitIllust = type;
+		this._oldOffsetX		= offsetX;
+		this._oldMirrored		= mirrored;
+		this._oldAreaX			= areaX;
 		this._depth	= depth;
 		
 		this._selfTransform.gameObject.AddComponent( typeof( SpriteRenderer ) );
@@ -33,9 +36,19 @@ public class SpeechPortrait : CompoundSprite
 		{
 			SpriteAsset sa = Resources.Load( "SpriteAssets/IllustAssets", typeof( SpriteAsset ) ) as SpriteAsset;
 			
-			SpriteGroup[] sgs = sa.spriteGroups;
-			Sprite[] ss = sgs[(int)type].frames;
-			Sprite s = ss[0];
+			Sprite s = null;
+			if( ( int )type < 17 )
+			{
+				SpriteGroup[] sgs = sa.spriteGroups;
+				Sprite[] ss = sgs[(int)type].frames;
+				s = ss[0];
+			}
+			else
+			{
+				int index = ( int )type - 17 + 3;
+				sa = Resources.Load( "SpriteAssets/" + AssetFileType.StoryAssets, typeof( SpriteAsset ) ) as SpriteAsset;
+				s = sa.spriteGroups[0].frames[index];
+			}
             
 			this._spriteRenderer.AttachSprite( s );
 			
