@@ -178,8 +178,8 @@ public class TouchHelperSet : MonoBehaviour, IImageEffectCallback
             {
                 if (GameManager.instance.currentProfile._entryMercenary[i] != MercenaryId.None)
                 {
+                    m_mercenatyID[m_NumberOfCharacter] = GameManager.instance.currentProfile._entryMercenary[i];
                     m_NumberOfCharacter++;
-                    m_mercenatyID[i] = GameManager.instance.currentProfile._entryMercenary[i];
                 }
             }
 
@@ -229,7 +229,7 @@ public class TouchHelperSet : MonoBehaviour, IImageEffectCallback
                 }
                 else
                 {
-                    k = (int)GameManager.instance.currentProfile._entryMercenary[i - 1] + 1;
+                    k = (int)m_mercenatyID[i - 1] + 1;
                     icon = new CRSprite(true, IconPos, sprites[k], 493, EasyMotion2D.SpriteRendererAnchor.MiddleCenter, SpriteRenderModeType.AlphaBlend, "" + i, m_TouchIconFrame);
                 }
 
