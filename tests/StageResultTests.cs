@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Reflection;
 using EasyMotion2D;
 using UnityEngine;
 using Xunit;
@@ -100,5 +102,18 @@ public class StageResultTests
 		gameManager.ApplyReward(100, 0, ItemIndexType.RustySword);
 		Assert.Equal(100, gameManager.commonSaveData._ownGolds);
 		Assert.DoesNotContain(ItemIndexType.RustySword, profile._ownItems);
+	}
+
+	// Each arena keeps its own best kill count (NF's second arena, mainNum 2): the other arenas post no score to it.
+	[Fact]
+	public void AnArenaOtherThanTheSecondPostsNoBestKillCount()
+	{
+		GameManager gameManager = NewGame.Start();
+		gameManager.currentGameStage = new GameStageData(false, false, false, StageSelectAreaType.NFArea, StageType.Infinite, 1, 0);
+		gameManager.StageMonsterKillNum = 50;
+		gameManager.StageClear();
+		var scores = (Dictionary<LeaderboradId, int>)typeof(GameCenterAdaptor).GetField("_scores", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameCenterAdaptor.instance);
+		Assert.False(scores.ContainsKey(LeaderboradId.Arena02BestKillCount));
+		Assert.Equal(0, gameManager.commonSaveData._arena02BestKillCount);
 	}
 }

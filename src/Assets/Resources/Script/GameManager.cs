@@ -1553,7 +1553,9 @@ public class GameManager : MonoBehaviour {
                         CRFlurryManager.instance.LogEvent(clearEvent01, _flurryParam);
                     }
 
-                    GameCenterAdaptor.instance.UpdateScore(LeaderboradId.Arena02BestKillCount, _stageMonsterKillNum);
+                    if (_currentGameStage.mainNum == 2) {
+                        GameCenterAdaptor.instance.UpdateScore(LeaderboradId.Arena02BestKillCount, _stageMonsterKillNum);
+                    }
                     break;
             }
 
