@@ -63,7 +63,7 @@ public class AnimationModule : MonoBehaviour {
 
     public void Play(CherryAnimationData animationData, float speed, IAnimationModuleListener listener) {
 
-        if (animationData == null) {
+        if (animationData == null || animationData.animationClip == null) {
             return;   
         }
 
