@@ -225,6 +225,10 @@ public class BlackMarketController : BuildingController
 	{
 		if (index >= 0)
 		{
+			if (_currentViewingElement == null)
+			{
+				_currentViewingElement = _blackMarketListDialog.GetCurrentDescData();
+			}
 			_currentViewingElement.type = type;
 			_currentViewingElement.index = index;
 			
