@@ -73,6 +73,9 @@ public class CompoundSprite : CompoundObject<EasyMotion2D.SpriteRenderer>
 		foreach(EasyMotion2D.SpriteRenderer renderer in _objects) {
 			renderer.visible = on;
 		}
+		foreach(EasyMotion2D.BitmapFontTextRenderer text in _texts) {
+			text.visible = on;
+		}
 	}
 	
 	public void ForceFadeIn()
