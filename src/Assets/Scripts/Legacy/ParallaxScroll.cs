@@ -114,10 +114,10 @@ public class ParallaxScroll : MonoBehaviour {
 
 	void Start () {
 		
+		_screenWidthHalf = CameraUtil.instance.halfScreenWidth;
 		SetNormalSceneData();
 		
 		
-		_screenWidthHalf = CameraUtil.instance.halfScreenWidth;
 
 
 	}
@@ -370,6 +370,7 @@ public class ParallaxScroll : MonoBehaviour {
 	}
 
 	public void StopScrolling() {
+		_isRunning = false;
 
 		StopAllCoroutines();
 	}
