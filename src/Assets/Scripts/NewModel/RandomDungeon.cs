@@ -33,6 +33,11 @@ public class RandomDungeon {
 				m_MosterNumber[i] = 0 ;
 			}
 		}
+		else
+		{
+			m_SetPhases = new Phase[0];
+			m_MosterNumber = new int[0];
+		}
 	}
 
 	public Phase OneMonsterSet()
