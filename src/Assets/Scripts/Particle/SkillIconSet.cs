@@ -268,7 +268,7 @@ public class SkillIconSet : MonoBehaviour, IImageEffectCallback
 
 	public void StartCooling( int slotNum )
 	{
-		if( slotNum < _numberOfSkill ) StartCoroutine( StartCoolingCheck( slotNum ) );
+		if( _haveIcon && slotNum < _numberOfSkill ) StartCoroutine( StartCoolingCheck( slotNum ) );
 	}
 
 	IEnumerator StartCoolingCheck( int slotNum )
