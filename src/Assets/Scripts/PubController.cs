@@ -135,6 +135,10 @@ public class PubController : BuildingController
 //		set new description data
 		if (index >= 0)
 		{
+			if (_currentViewingElement == null)
+			{
+				_currentViewingElement = _pubListDialog.GetCurrentDescData();
+			}
 			_currentViewingElement.type = type;
 			_currentViewingElement.index = index;
 			_pubDescDialog.SetText(MakeParamData());
