@@ -200,6 +200,8 @@ public class PopupDialog : FrameDialog, ITouchInterface
 
     public void ReleaseSelf()
     {
+        _isTouchable                = false;
+        _touchStart                 = false;
         _buttonNormalTransform_0    = null;
         if (_buttonNormalRenderer_0 != null)
         {
