@@ -110,6 +110,15 @@ public sealed class AlbumFlicker : MonoBehaviour, ITouchInterface
 	{
 		_contentCount = count;
 
+		if( _isCameraScroll )
+		{
+			_maxPosition = _minPosition;
+		}
+		else
+		{
+			_minPosition = _maxPosition;
+		}
+
 		if( false == _isVertical ) // 가로 스크롤
 		{
 			if( _isCameraScroll )
