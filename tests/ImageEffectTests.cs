@@ -6,9 +6,9 @@ public class ImageEffectTests
 {
 	class Callback : IImageEffectCallback
 	{
-		public int blackOuts;
+		public int blackOuts, fades;
 		public void CompleteBlackOut(CallbackParamData param) { blackOuts++; }
-		public void CompleteFading(CallbackParamData param) { }
+		public void CompleteFading(CallbackParamData param) { fades++; }
 		public void CompleteBlinking(CallbackParamData param) { }
 		public void CompleteZooming(CallbackParamData param) { }
 		public void CompleteMoving(CallbackParamData param) { }
@@ -42,5 +42,25 @@ public class ImageEffectTests
 		Assert.Equal(0f, black.color.a);
 		Assert.Equal(2, callback.blackOuts);
 		Assert.Empty(EngineHost.exceptions);
+	}
+
+	// A scale with no duration sets its target at once; a fade out whose length is no whole number of update steps
+	// still stops at its target and tells its listener.
+	[Fact]
+	public void AnInstantScaleSetsItsTargetAndAFadeOutOfAnyLengthEnds()
+	{
+		GameBoot.Fresh();
+		Transform target = new GameObject("Target").transform;
+		target.localScale = new Vector3(2f, 2f, 1f);
+		ImageEffect.instance.ScaleTo(new IEScaleData(target, 0f, new Vector3(3f, 3f, 1f), 0f, false));
+		Assert.Equal(new Vector3(3f, 3f, 1f), target.localScale);
+
+		EasyMotion2D.SpriteRenderer sprite = new GameObject("Sprite").AddComponent<EasyMotion2D.SpriteRenderer>();
+		sprite.color.a = 1f;
+		Callback callback = new Callback();
+		ImageEffect.instance.FadeOut(new IEFadeData(ImageObjectType.Sprite, sprite, null, 0.125f, 0f, 0f, false, false, callback, null));
+		EngineHost.Run(2f);
+		Assert.Equal(0f, sprite.color.a);
+		Assert.Equal(1, callback.fades);
 	}
 }

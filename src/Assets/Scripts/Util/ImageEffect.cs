@@ -76,10 +76,14 @@ public class ImageEffect : MonoBehaviour, IImageEffectCallback {
 	
 	public static void SetBlackRenderer() {
 		if (GameManager.instance.isBattleScene) {
-			_blackUnderNormalSpeechRenderer.gameObject.SetActiveRecursively(false);
+			if (_blackUnderNormalSpeechRenderer != null) {
+				_blackUnderNormalSpeechRenderer.gameObject.SetActiveRecursively(false);
+			}
 			_blackUnderBattleSpeechRenderer.gameObject.SetActiveRecursively(true);
 		} else {
-			_blackUnderBattleSpeechRenderer.gameObject.SetActiveRecursively(false);
+			if (_blackUnderBattleSpeechRenderer != null) {
+				_blackUnderBattleSpeechRenderer.gameObject.SetActiveRecursively(false);
+			}
 			_blackUnderNormalSpeechRenderer.gameObject.SetActiveRecursively(true);
 		}
 	}
@@ -385,12 +389,7 @@ public class ImageEffect : MonoBehaviour, IImageEffectCallback {
 		StopMoving(moveData);
 	}
 	private void ForceApplyScale(IEScaleData scaleData) {
-		Vector3 orgScale = scaleData._target.localScale;
-		Vector3 destScale= scaleData._destScale;
-		orgScale.x = orgScale.x * destScale.x;
-		orgScale.y = orgScale.y * destScale.y;
-		orgScale.z = orgScale.z * destScale.z;
-		scaleData._target.localScale = orgScale;
+		scaleData._target.localScale = scaleData._destScale;
 		StopScaling(scaleData);
 	}
 	private bool IsAbleTextElevator(BitmapFontTextRenderer renderer) {
@@ -684,7 +683,7 @@ public class ImageEffect : MonoBehaviour, IImageEffectCallback {
 			case ImageObjectType.Sprite:
 				if (IsAbleFade(fadeData._targetSprite) == true) {
 					SpriteRenderer spriteRenderer = fadeData._targetSprite;
-					if (Mathf.Abs(fadeData._destValue-spriteRenderer.color.a) > _updateInterval) {
+					if (spriteRenderer.color.a-fadeData._destValue > _updateInterval) {
 						spriteRenderer.color.a -= fadeData._gapValue;
 						StartCoroutine(FadeOutRepeater(fadeData));
 					} else {
@@ -702,7 +701,7 @@ public class ImageEffect : MonoBehaviour, IImageEffectCallback {
 			case ImageObjectType.Text:
 				if (IsAbleFade(fadeData._targetText) == true) {
 					BitmapFontTextRenderer textRenderer = fadeData._targetText;
-					if (Mathf.Abs(fadeData._destValue-textRenderer.color.a) > _updateInterval) {
+					if (textRenderer.color.a-fadeData._destValue > _updateInterval) {
 						textRenderer.color.a -= fadeData._gapValue;
 						StartCoroutine(FadeOutRepeater(fadeData));
 					} else {
@@ -1149,9 +1148,9 @@ public class ImageEffect : MonoBehaviour, IImageEffectCallback {
 			
 			float count = blinkData._duration/_updateInterval;
 			BlinkData unblinkData = new BlinkData(blinkData._target, blinkData._duration, blinkData._dstColor, blinkData._orgColor, true, blinkData._characterBehaviorController, blinkData._callback, blinkData._callbackParam);
-			float r = (targetColor.r-orgColor.r)/count;
-			float g = (targetColor.g-orgColor.g)/count;
-			float b = (targetColor.b-orgColor.b)/count;
+			float r = (orgColor.r-targetColor.r)/count;
+			float g = (orgColor.g-targetColor.g)/count;
+			float b = (orgColor.b-targetColor.b)/count;
 			Color gapColor = new Color(r, g, b);
 			unblinkData._gapColor = gapColor;
 			StartCoroutine(UnblinkRepeater(unblinkData));
@@ -1171,7 +1170,7 @@ public class ImageEffect : MonoBehaviour, IImageEffectCallback {
 			float r			   = currentColor.r+gapColor.r;
 			float g			   = currentColor.g+gapColor.g;
 			float b			   = currentColor.b+gapColor.b;
-			Color newColor	   = new Color(r, g, b);
+			Color newColor	   = new Color(r, g, b, currentColor.a);
 			unblinkData._target.color = newColor;
 			StartCoroutine(UnblinkRepeater(unblinkData));
 		} else {
@@ -1679,7 +1678,7 @@ public class ImageEffect : MonoBehaviour, IImageEffectCallback {
 					item._state = AnimateUpDownStateType.Idle;
 					Vector3 position = item._position;
 					position.y = item._orgY;
-					target.position = position;
+					target.localPosition = position;
 				} else {
 					item._state = AnimateUpDownStateType.Recovering;
 				}
