@@ -511,7 +511,7 @@ public class MoveModule : MonoBehaviour, IAnimationModuleListener
     {
         _isPaused = false;
         
-        if (!_moverController.cannotAction
+        if ((null == _moverController || !_moverController.cannotAction)
             && _currentMovingType != MovingType.Teleport
             && _isMoving)
         {
