@@ -366,6 +366,8 @@ public class CharacterManager : MonoBehaviour, IBehaviorModuleListener
                 else if (segmentArray[i]._waves[j]._isRandom
                     && !segmentArray[i]._waves[j].m_isRandomBoss)
                     repeatCount = 3;
+                else
+                    repeatCount = 1;
                 
                 Phase[] phaseArray = segmentArray[i]._waves[j]._phases;
                 int lenPhase = phaseArray.Length;
