@@ -77,8 +77,8 @@ public class ForgeSellList : PageList
             MainFrameRenderer.Clear();
             MainSelectRenderer.Clear();
             
-            if (j < _dataArray.Length) {
-                if (_dataArray[j] != null) {
+            {
+                if (j < _dataArray.Length && _dataArray[j] != null) {
                     MainImageRenderer.AttachSprite(_dataArray[j].sprite);
                 } else {
                     MainImageRenderer.AttachSprite(noSelectItemSprite);
@@ -207,6 +207,11 @@ public class ForgeSellList : PageList
     public override void UpdateList(CRListItemData[] dataArray)
     {
         _dataArray = dataArray;
+        _totalPage = dataArray.Length / (_column * _row);
+        if (_totalPage * (_column * _row) < dataArray.Length)
+        {
+            _totalPage++;
+        }
         ScrollList();
     }
 
