@@ -268,6 +268,11 @@ public class GridList : PageList
     public override void UpdateList(CRListItemData[] dataArray)
     {
         _dataArray = dataArray;
+        _totalPage = dataArray.Length / (_column * _row);
+        if (_totalPage * (_column * _row) < dataArray.Length)
+        {
+            _totalPage++;
+        }
         ScrollList();
     }
 
