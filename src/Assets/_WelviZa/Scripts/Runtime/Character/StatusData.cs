@@ -120,8 +120,9 @@ public class StatusData
         this._perLevelupAtk = original.perLevelupAtk;
         this._perLevelupDef = original.perLevelupDef;
 
-        this._defaultRecognitionX = original.defaultRecognitionX;
-        this._defaultRecognitionX = original.defaultRecognitionX;
+        this._currentLevelAggro = original._currentLevelAggro;
+        this._currentLevelRecognitionX = original._currentLevelRecognitionX;
+        this._currentLevelRecognitionY = original._currentLevelRecognitionY;
 
         this._defaultACPS = original._defaultACPS;
 
@@ -879,7 +880,7 @@ public class StatusData
                     }
                     else if (ApplicationValueType.Constant == passiveAbility.applicationValueType)
                     {
-                        this._passiveConstantSpd += (int)value;
+                        this._passiveConstantSpd += value;
                     }
                 }
                 break;
@@ -1053,7 +1054,7 @@ public class StatusData
                     }
                     else if (ApplicationValueType.Constant == passiveAbility.applicationValueType)
                     {
-                        this._activeConstantSpd += (int)value;
+                        this._activeConstantSpd += value;
                     }
                 }
                 break;
