@@ -122,9 +122,9 @@ public class MercHireList : PageList
 		if( portion1 > dataLength )
 			portion1 = dataLength;
 		
-		if( dataLength > 0 )
+		if( _numberOfMaxShownItem > 0 )
 		{
-		for( int i = 0; i < portion1; ++i )
+		for( int i = 0; i < _numberOfMaxShownItem; ++i )
 		{
 			GameObject listElement = GameObject.Instantiate( Resources.Load( path, typeof( GameObject ) ) ) as GameObject;
 			listElement.name = "LinearListItem_" + i;
@@ -142,13 +142,17 @@ public class MercHireList : PageList
 
 				mainImage.anchor = EasyMotion2D.SpriteRendererAnchor.MiddleCenter;
 				mainImage.Clear();
-				mainImage.AttachSprite( mercHireListData[i].sprite );
+				if( i < dataLength )
+					mainImage.AttachSprite( mercHireListData[i].sprite );
+				else
+					mainImage.visible = false;
 				
 				EasyMotion2D.Sprite btnUIBGBG = uiSprites[44];
 				mainFrame.Clear();
 				mainFrame.AttachSprite( btnUIBGBG );
+				mainFrame.visible = i < dataLength;
 			
-			mainText.text = mercHireListData[i].story;
+			mainText.text = i < dataLength ? mercHireListData[i].story : string.Empty;
 			
 			mainImage.depth = 38;
 			mainFrame.depth = 37;
