@@ -107,11 +107,11 @@ public class DamageNumber : MonoBehaviour
         }
         if(Dmg >= 10 && Dmg < 100)
         {
-            RanDmg = Random.Range(Dmg-20, Dmg+20);
+            RanDmg = Random.Range(Mathf.Max(Dmg-20, 1), Dmg+20);
         }
         if(Dmg >= 100 && Dmg < 1000)
         {
-            RanDmg = Random.Range(Dmg-100, Dmg+100);
+            RanDmg = Random.Range(Mathf.Max(Dmg-100, 1), Dmg+100);
         }
         if (Dmg >= 1000 && Dmg < 10000)
         {
