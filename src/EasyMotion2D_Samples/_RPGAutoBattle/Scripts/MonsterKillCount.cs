@@ -149,6 +149,7 @@ public class MonsterKillCount : MonoBehaviour
             m_TextImpactRenderer.text = m_SaveKillCount.ToString();
             m_SpriteAni.Play("KillCount"); // 타격시 하얗게 번쩍번쩍
            
+            StopAllCoroutines();
             StartCoroutine(Play(0)); //텍스트 처음부터 시작 
 
         }
