@@ -81,7 +81,7 @@ public class OrcMageAIController : BaseMonsterAIController
 		while (true)
 		{
 			var randomValue = Random.Range(0, 100);
-			if (randomValue <= _defaultAttackChance && _started)
+			if (randomValue > _defaultAttackChance && _started)
 			{
 				for (int i = 0; i < _skillControllers.Count; i++)
 				{
