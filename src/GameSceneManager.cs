@@ -1155,7 +1155,7 @@ public class GameSceneManager : MonoBehaviour, IBattleTimerCallback, IImageEffec
 		
 		System.Collections.Generic.List<MercenaryId>		aliveMercList		= new System.Collections.Generic.List<MercenaryId>();
 
-		for (int i = 0; i < totalEntry; ++i)
+		for (int i = 0; i < _stageManager.slotMercenaries.Length; ++i)
 		{
 			// NOTE: 게임매니저의 용병리스트는 참조형 데이터. 엠비셔스매니저로 처리해서 경험치를 상승모드.
 			if (_stageManager.slotMercenaries[i] != null && _stageManager.slotMercenaries[i].currentCondition != ConditionType.Died)
