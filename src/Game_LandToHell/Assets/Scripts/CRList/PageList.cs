@@ -304,7 +304,7 @@ public class PageList : CRList
                             CaculateSelectedIndex(_selectedElementTransform);
                             int move = _currentPage * _numberOfMaxShownItem;
                             int index = move + _currentSelectIndex;
-                            if (index >= 0 && index < _dataArray.Length)
+                            if (_currentSelectIndex >= 0 && index >= 0 && index < _dataArray.Length)
                             {
                                 CRListItemData pageScrollData = _dataArray[index];
                                 if (pageScrollData != null)
@@ -324,7 +324,7 @@ public class PageList : CRList
                             CaculateSelectedIndex(_selectedElementTransform);
                             int move = _currentPage * _numberOfMaxShownItem;
                             int index = move + _currentSelectIndex;
-                            if (index >= 0 && index < _dataArray.Length)
+                            if (_currentSelectIndex >= 0 && index >= 0 && index < _dataArray.Length)
                             {
                                 CRListItemData pageScrollData = _dataArray[index];
                                 if (pageScrollData != null)
