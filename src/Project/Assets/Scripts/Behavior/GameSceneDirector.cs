@@ -769,10 +769,10 @@ public class GameSceneDirector : MonoBehaviour, IBehaviorModuleListener, IImageE
 						target = _stageManager.directionCharacters[targetIndex].transform;
 					}
 					else {
-						target = _stageManager.slotMercenaries[targetIndex].transform;
+						target = _stageManager.slotMercenaries[targetIndex] != null ? _stageManager.slotMercenaries[targetIndex].transform : null;
 					}
 					
-					if (target.GetComponent<CharacterBehaviorController>().currentCondition != ConditionType.Died) {
+					if (target != null && target.GetComponent<CharacterBehaviorController>().currentCondition != ConditionType.Died) {
 						attackCharacter.OnAttack(target, this);
 					}
 					else {
@@ -806,7 +806,7 @@ public class GameSceneDirector : MonoBehaviour, IBehaviorModuleListener, IImageE
 						target = _stageManager.directionCharacters[data._actSettings._attackData._target].transform;
 					}
 					else {
-						target = _stageManager.slotMercenaries[data._actSettings._attackData._target].transform;
+						target = _stageManager.slotMercenaries[data._actSettings._attackData._target] != null ? _stageManager.slotMercenaries[data._actSettings._attackData._target].transform : null;
 					}
 					
 					if (target != null) {
