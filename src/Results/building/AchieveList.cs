@@ -63,7 +63,7 @@ public class AchieveList : LinearList
 			
 			titleTextRenderer.font = GameManager.instance.LanguageFont;
 			
-			titleTextRenderer.text = dataArray_[i].title;
+			titleTextRenderer.text = i < dataArray_.Length ? dataArray_[i].title : string.Empty;
 			
 			_listItems[i] = new AchievementListElement(transform, 
 				mainImageRenderer, mainSelectRenderer, newRenderer, titleTextRenderer);
@@ -122,7 +122,7 @@ public class AchieveList : LinearList
 		
 		if(dataArray != null)
 		{
-			_totalPage = dataArray.Length/_row;
+			_totalPage = (dataArray.Length + _row - 1)/_row;
 			ScrollList();
 			
 			if(_totalPage > 0)
