@@ -125,4 +125,19 @@ public class BattleTests
 		Assert.All(attackTargets, target => Assert.Same(near.selfTransform, target));
 		Assert.Empty(EngineHost.exceptions);
 	}
+
+	// A monster that hits at once (Inanna, RangeHitType.Instance) stopped in its attack clip, as ChangeBelongForce stops
+	// it: the clip's Fire comes with no target and is let go.
+	[Fact]
+	public void AnAttackStoppedDuringItsClipFiresAtNothing()
+	{
+		CharacterManager characters = OpenBattle(CharacterType.Inanna);
+		PutMercenary(characters, 300f);
+		CharacterBehaviorController inanna = characters.PutEnemyReal(EnemyType.Inanna, new Vector3(700f, 250f, 0f), false, true, false, 1).GetComponent<CharacterBehaviorController>();
+		NewGame.RunUntil(() => inanna.attackModule.isAttackingAnimation);
+
+		inanna.ChangeBelongForce(DRBelongForceType.NeutralEvil);
+		NewGame.RunUntil(() => !inanna.attackModule.isAttackingAnimation);
+		Assert.Empty(EngineHost.exceptions);
+	}
 }

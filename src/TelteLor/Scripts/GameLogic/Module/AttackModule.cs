@@ -367,6 +367,7 @@ public sealed class AttackModule : MonoBehaviour, IAnimationModuleListener, IBeh
                     {
                         _isSkillMode = false;
 
+                        Transform skillTarget = _targetTransform;
                         if (_characterData.attackable == false)
                         {
                             Stop();
@@ -374,7 +375,7 @@ public sealed class AttackModule : MonoBehaviour, IAnimationModuleListener, IBeh
 
                         if (null != _skillController)
                         {
-                            _skillController.Invoke(_targetTransform, _behaviorListener);
+                            _skillController.Invoke(skillTarget, _behaviorListener);
                         }
                     }
                     else
@@ -1336,6 +1337,11 @@ public sealed class AttackModule : MonoBehaviour, IAnimationModuleListener, IBeh
                 break;
 
             case CherryEventType.Fire:
+                if (null == _targetController)
+                {
+                    break;
+                }
+
                 SetSendingData();
 
                 if (_characterData.rangeHitType == RangeHitType.Projectile)
