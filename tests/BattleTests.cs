@@ -140,4 +140,21 @@ public class BattleTests
 		NewGame.RunUntil(() => !inanna.attackModule.isAttackingAnimation);
 		Assert.Empty(EngineHost.exceptions);
 	}
+
+	// A hit shows the HP bar for a second through a CoroutineProxy one-shot, and each show stops the one before:
+	// the proxy's slots come back, so a long battle's bars still show.
+	[Fact]
+	public void AnHPBarStillShowsOnAHitAfterMoreHidesThanTheProxyHasSlots()
+	{
+		GameBoot.Fresh();
+		HPBar bar = new HPBar(HPBarType.Enemy, 100f, 100f, new Vector2(0f, 0f), 50f);
+		SpriteRenderer frame = bar.selfTransform.GetComponentInChildren<SpriteRenderer>();
+		for (int i = 0; i < 1100; i++)
+		{
+			bar.TransientShow();
+			Assert.True(frame.visible);
+			EngineHost.Run(1.1f);
+			Assert.False(frame.visible);
+		}
+	}
 }

@@ -153,7 +153,14 @@ using System.Collections.Generic;
 
 		IEnumerator RunCoroutineWithData(CoroutineProxyParameterData parameterData)
 		{
-			yield return new WaitForFixedUpdate();
+			if (parameterData._delay > 0)
+			{
+				yield return new WaitForSeconds(parameterData._delay);
+			}
+			else
+			{
+				yield return new WaitForFixedUpdate();
+			}
 			if (parameterData._isRepeat)
 			{
 				if (_idPool[parameterData._id] != State.Run)
@@ -163,7 +170,7 @@ using System.Collections.Generic;
 				}
 				else
 				{
-					parameterData._iCoroutineProxy.CoroutineProxyCallback(parameterData._methodName);
+					parameterData._iCoroutineProxy.CoroutineProxyCallback(parameterData._methodName, parameterData._coroutineData);
 					StartCoroutine(RunCoroutineWithData(parameterData));
 				}
 			}
@@ -178,6 +185,7 @@ using System.Collections.Generic;
 				{
 					yield return new WaitForSeconds(0);
 					parameterData._iCoroutineProxy.CoroutineProxyCallback(parameterData._methodName, parameterData._coroutineData);
+					_idPool[parameterData._id] = State.Idle;
 					parameterData.ReleaseSelf();
 				}
 			}
@@ -216,13 +224,14 @@ using System.Collections.Generic;
 				else
 				{
 					parameterData._iCoroutineProxy.CoroutineProxyCallback(parameterData._methodName);
+					_idPool[parameterData._id] = State.Idle;
 					parameterData.ReleaseSelf();
 				}
 			}
 		}
 
 		public void StopCoroutineProxy(int id){
-			if (id >= 0 && id < ID_POOL_MAX) {
+			if (id >= 0 && id < ID_POOL_MAX && _idPool [id] == State.Run) {
 				_idPool [id] = State.Busy;
 			}
 		}
