@@ -210,17 +210,20 @@ public sealed class CRItemData
         case 10: 
             if      (type == ItemGradeType.Rare)   return rareDropItems_ep10;
             else if (type == ItemGradeType.Unique) return uniqueDropItems_ep10;
-            else                                   return legendDropItems_ep10;
+            else if (type == ItemGradeType.Legend) return legendDropItems_ep10;
+            else                                   return null;
             
         case 11:
             if      (type == ItemGradeType.Rare)   return rareDropItems_ep11;
             else if (type == ItemGradeType.Unique) return uniqueDropItems_ep11;
-            else                                   return legendDropItems_ep11;
+            else if (type == ItemGradeType.Legend) return legendDropItems_ep11;
+            else                                   return null;
             
         case 12:
             if      (type == ItemGradeType.Rare)   return rareDropItems_ep12;
             else if (type == ItemGradeType.Unique) return uniqueDropItems_ep12;
-            else                                   return legendDropItems_ep12;
+            else if (type == ItemGradeType.Legend) return legendDropItems_ep12;
+            else                                   return null;
 
         default:    return null;
         }
