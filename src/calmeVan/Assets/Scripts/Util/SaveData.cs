@@ -746,12 +746,15 @@ public class SaveData {
 		for(int i=0; i<size; i++)
 		{
 			if(_ownItems[i] == ItemIndexType.None)
-			    blankIndex = i;
+			{
+			    if(blankIndex < 0)
+			        blankIndex = i;
+			}
 			else if(blankIndex >= 0)
 			{
 				_ownItems[blankIndex] = _ownItems[i];
 				_ownItems[i] = ItemIndexType.None;
-				blankIndex = i;
+				blankIndex++;
 			}
 		}
 	}
