@@ -756,7 +756,7 @@ public class StageSelectSceneController : MonoBehaviour, ITouchInterface {
 				bool cameraMoved = false;
 				for(int i = 0; i < 3; ++i) {
 					NewOpenStageData newOpenStageData = _gameManager.newOpenStages[i];
-					if(newOpenStageData.areaType == _selectLocalArea.areaType && newOpenStageData.isNew == true && newOpenStageData != null) {
+					if(newOpenStageData != null && newOpenStageData.areaType == _selectLocalArea.areaType && newOpenStageData.isNew == true) {
 						Transform nextStageIconTransform = GetStageIconTransform(newOpenStageData);
 						if(nextStageIconTransform != null) {
 							newOpenStageData.isNew = false;
