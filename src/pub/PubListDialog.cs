@@ -9,6 +9,9 @@ public class PubListDialog : FrameDialog {
 	
 	private BitmapFontTextRenderer _nothingFATextRenderer;
 	
+	private Rect _rect;
+	private BuildingController _buildingController;
+	
 	/// <summary>
 	/// Initializes a new instance of the <see cref="PubListDialog"/> class.
 	/// </summary>
@@ -30,6 +33,7 @@ public class PubListDialog : FrameDialog {
 		_selfTransform.name = "PubListDialog";
 
 		_selfTransform.localPosition = new Vector3(rect.x, rect.y, 1f);
+		_rect = rect;
 		
 		float width = 18f;
 		Rect titleRect = new Rect(width, rect.height-width, rect.width-width*2, 0f);
@@ -131,6 +135,7 @@ public class PubListDialog : FrameDialog {
 	
 	public void SetBuildingController(BuildingController buildingController)
 	{
+		_buildingController = buildingController;
 		if(_hireList != null) {
 			_hireList.buildingController = buildingController;
 		}		
@@ -158,6 +163,11 @@ public class PubListDialog : FrameDialog {
 				Sprite potrait = _gameManager.GetMercenaryPortrait(true, rMerc);
 				string nrText = TextManager.GetText(rMerc.ToString() + "_D");
 				mercDatas[i] = new MercenaryHireListData(eType, id, potrait, nrText);
+			}
+			_nothingFATextRenderer.visible = false;
+			if(_hireList == null) {
+				_hireList = new MercHireList(mercDatas, new Rect(0, 72, _rect.width, _rect.height), 1, _selfTransform);
+				_hireList.buildingController = _buildingController;
 			}
 			_hireList.UpdateList(mercDatas);
 		} 
