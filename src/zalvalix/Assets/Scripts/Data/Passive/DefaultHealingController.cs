@@ -39,7 +39,7 @@ public abstract class DefaultHealingController : BaseHealingController
 	
 	protected override void CheckCollision()
 	{
-		if (_defaultHealingData.healingType != HealingType.Percent) {
+		if (_defaultHealingData.healingType != HealingType.Percent || _defaultHealingData.isWhole == false) {
 			SetSendingData(_targetController);
 		}
 		
