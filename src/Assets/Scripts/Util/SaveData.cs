@@ -170,7 +170,7 @@ public class SaveData {
 	{
 		_version = GameManager.instance.slotSaveDataVersion;
 
-		int tot = 14;
+		int tot = Values.MAXNUMOF_MERCENARY;
 		_mercenariesLevel = new int[tot];
 		_mercenariesExp = new int[tot];
 		_mercenariesHired = new bool[tot];
@@ -183,7 +183,7 @@ public class SaveData {
 		_mercenariesItemAcc1 = new ItemIndexType[tot];
 		_mercenariesItemAcc2 = new ItemIndexType[tot];
 		_mercenariesHired[(int)MercenaryId.Aaron] = true;
-		_ownItems = new ItemIndexType[36];
+		_ownItems = new ItemIndexType[Values.ITEMBAG_SIZE];
 		_stageOpenNormalYG = new StageOpenType[15];
 		_stageOpenSub5YG = new StageOpenType[4];
 		_stageOpenSub12YG = new StageOpenType[5];
@@ -298,7 +298,7 @@ public class SaveData {
 		_isProloguePlayed = ProlougeState.NonPlay;
 
 		//Mercenary Data Init
-		int tot = 14;
+		int tot = Values.MAXNUMOF_MERCENARY;
 		_mercenariesLevel = new int[tot];
 		_mercenariesExp = new int[tot];
 		_mercenariesHired = new bool[tot];
@@ -329,7 +329,7 @@ public class SaveData {
 		}
 		_mercenariesHired[(int)MercenaryId.Aaron] = true;
 
-		int itemTot = 36;
+		int itemTot = Values.ITEMBAG_SIZE;
 		_ownItems = new ItemIndexType[itemTot];
 		for(int i=0; i<itemTot; i++)
 			_ownItems[i] = ItemIndexType.None;
@@ -406,7 +406,7 @@ public class SaveData {
 
 	public void ApplyDemoData()
 	{
-		for(int i=0;i<14;i++)
+		for(int i=0;i<Values.MAXNUMOF_MERCENARY;i++)
 		{
 			_mercenariesLevel[i] = 70;
 			_mercenariesHired[i] = true;
@@ -499,7 +499,7 @@ public class SaveData {
 
 	public void ApplyAllClearData()
 	{
-		for(int i=0;i<14;i++)
+		for(int i=0;i<Values.MAXNUMOF_MERCENARY;i++)
 		{
 			_mercenariesLevel[i] = 35;
 			_mercenariesHired[i] = true;
@@ -722,14 +722,14 @@ public class SaveData {
 	public bool IsOwnershipItem(ItemIndexType item)
 	{
 		//소지품 슬롯 검사
-		int itemTot = 36;
+		int itemTot = Values.ITEMBAG_SIZE;
 		for(int i=0; i<itemTot; i++)
 		{
 			if(item == _ownItems[i])
 				return true;
 		}
 
-		int tot = 14;
+		int tot = Values.MAXNUMOF_MERCENARY;
 		for(int i=0; i<tot; i++)
 		{
 			if(item == _mercenariesItemWeapon[i] || item == _mercenariesItemArmor[i]
@@ -762,7 +762,7 @@ public class SaveData {
 	public int GetHiredMercenaryTotalLevel()
 	{
 		int level = 0;
-		for(int i=0, total=14; i<total; i++)
+		for(int i=0, total=Values.MAXNUMOF_MERCENARY; i<total; i++)
 		{
 			if(_mercenariesHired[i])
 			    level += _mercenariesLevel[i];

@@ -325,7 +325,7 @@ public abstract class BaseCharacterData : BaseObjectData {
 			}
 			
 			bool isEntry = false;
-			for(int i = 0, aaa = profile._entryMercenary.Length; i < aaa; ++i) {
+			for(int i = 0, count = profile._entryMercenary.Length; i < count; ++i) {
 				if(_mercenaryId == profile._entryMercenary[i] || isTest) {
 					isEntry = true;
 					break;

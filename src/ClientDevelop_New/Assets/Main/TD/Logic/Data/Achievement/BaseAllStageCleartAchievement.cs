@@ -32,12 +32,12 @@ public abstract class BaseAllStageCleartAchievement : BaseAchievementData
 		if (AchievementStateType.Close == _achievementState)
 		{
 			int clearCount = GameManager.instance.currentProfile._clearStageCountTotal;
-			if (68 <= clearCount)
+			if (Values.NUMOF_ALL_STAGE <= clearCount)
 			{
 				_achievementState = AchievementStateType.Clear;
 				GameManager.instance.SetAchievementState(_id, _achievementState);
 			}
-			float percentage = (clearCount * 100.0f) / 68.0f;
+			float percentage = (clearCount * 100.0f) / Values.NUMOF_ALL_STAGE;
 			GameCenterAdaptor.instance.UpdateAchievement(_id, percentage);
 		}
 		return _achievementState;

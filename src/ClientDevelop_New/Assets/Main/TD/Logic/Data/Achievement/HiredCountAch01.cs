@@ -25,7 +25,7 @@ public sealed class HiredCountAch01 : BaseHiredCountAchievement
 	{
 		_id = AchievementId.HiredCountAch01;
 		_titleKey = "HiredCountAch01";
-		_checkCount = 14;
+		_checkCount = Values.MAXNUMOF_MERCENARY;
 		_baseReward = _reward;
 		_reward.Init();
 		base.Init();
