@@ -354,7 +354,7 @@ public class GameSceneManager : MonoBehaviour, IBattleTimerCallback, IImageEffec
             }
             for (int i = 0; i < m_DmgNumber.Length; i++)
             {
-                GameObject tmp = (GameObject)Instantiate(Resources.Load("Prefab/Prototype/DamageNumber", typeof(GameObject))) as GameObject;
+                GameObject tmp = (GameObject)Instantiate(Resources.Load("Prefab/Prototype/DamageNumber", typeof(GameObject)));
                 tmp.transform.parent = m_DamageBank.transform;
                 m_DmgNumber[i] = tmp.GetComponent<DamageNumber>();
             }
@@ -643,7 +643,7 @@ public class GameSceneManager : MonoBehaviour, IBattleTimerCallback, IImageEffec
         {
             if (m_MonsterKillCount == null)
             {
-                GameObject tmp = (GameObject)Instantiate(Resources.Load("Prefab/Prototype/MonsterKillCount", typeof(GameObject))) as GameObject;
+                GameObject tmp = (GameObject)Instantiate(Resources.Load("Prefab/Prototype/MonsterKillCount", typeof(GameObject)));
                 tmp.transform.parent = GameObject.Find("GUICamera").transform;
                 tmp.transform.localPosition = new Vector3(350.0f, 250.0f, 0.0f);
                 m_MonsterKillCount = tmp.GetComponent<MonsterKillCount>();

@@ -191,7 +191,7 @@ public class StoryTeller : MonoBehaviour
             GameManager.instance.SaveProfile();
             AchievementManager.instance.CheckGameClearCount();
             string soundLoadString = "GameData/EndingSpeechData";
-            Transform transform = (Transform)(GameObject.Instantiate(Resources.Load(soundLoadString, typeof(GameObject))) as GameObject).transform;
+            Transform transform = (GameObject.Instantiate(Resources.Load(soundLoadString, typeof(GameObject))) as GameObject).transform;
             EndingSpeechData data = transform.GetComponent<EndingSpeechData>();
             this._speechDataSet = data._speechData;
         }
@@ -201,7 +201,7 @@ public class StoryTeller : MonoBehaviour
             GameManager.instance.SaveProfile();
             AchievementManager.instance.CheckGameClearCount();
             string soundLoadString = "GameData/EndingSpeechData2";
-            Transform transform = (Transform)(GameObject.Instantiate(Resources.Load(soundLoadString, typeof(GameObject))) as GameObject).transform;
+            Transform transform = (GameObject.Instantiate(Resources.Load(soundLoadString, typeof(GameObject))) as GameObject).transform;
             EndingSpeechData data = transform.GetComponent<EndingSpeechData>();
             this._speechDataSet = data._speechData;
         }

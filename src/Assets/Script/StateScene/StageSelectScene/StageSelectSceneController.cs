@@ -307,10 +307,10 @@ public class StageSelectSceneController : MonoBehaviour, ITouchInterface {
 		_nfLayer = GameObject.Find ("LocalLayerNF") as GameObject;
 
 		// areas
-		Transform slotsTransform = _areaSelectLayer.transform.Find("Slots").transform as Transform;
-		Transform ygTransform = slotsTransform.Find("0") as Transform;
-		Transform gdTransform = slotsTransform.Find("1") as Transform;
-		Transform nfTransform = slotsTransform.Find("2") as Transform;
+		Transform slotsTransform = _areaSelectLayer.transform.Find("Slots");
+		Transform ygTransform = slotsTransform.Find("0");
+		Transform gdTransform = slotsTransform.Find("1");
+		Transform nfTransform = slotsTransform.Find("2");
 		_currentProfile = _gameManager.currentProfile;
 		bool openedGD = _currentProfile._areaOpenGD;
 		bool openedNF = _currentProfile._areaOpenNF;
@@ -464,10 +464,10 @@ public class StageSelectSceneController : MonoBehaviour, ITouchInterface {
 				             numOfNormalStage + " but in array only have: " + normalStageArray.Length);
 			}
 			for (int i = 0; i < numOfNormalStage; ++i) {
-				Transform stageTransform = (Transform)stageIconsTransform.Find (((i + 1)).ToString ());
+				Transform stageTransform = stageIconsTransform.Find (((i + 1)).ToString ());
 				bool isBossStage = false;
 				if (stageTransform == null) {
-					stageTransform = ((Transform)stageIconsTransform.Find (((i + 1)).ToString () + "_Boss"));
+					stageTransform = (stageIconsTransform.Find (((i + 1)).ToString () + "_Boss"));
 					if(stageTransform != null) {
 						isBossStage = true;
 					} else {
@@ -508,7 +508,7 @@ public class StageSelectSceneController : MonoBehaviour, ITouchInterface {
 					             numOfSubStage + " but in array only have: " + subStageArray.Length);
 				}
 				for (int j = 0; j < numOfSubStage; ++j) {
-					Transform subStageTransform = (Transform)stageIconsTransform.Find ("Sub_" + i.ToString () + "-" + ((j + 1)).ToString ());
+					Transform subStageTransform = stageIconsTransform.Find ("Sub_" + i.ToString () + "-" + ((j + 1)).ToString ());
 					if (subStageTransform != null) {
 						EasyMotion2D.SpriteRenderer normalRenderer = subStageTransform.Find ("Normal").GetComponent<EasyMotion2D.SpriteRenderer>();
 						normalRenderer.visible = false;
@@ -538,7 +538,7 @@ public class StageSelectSceneController : MonoBehaviour, ITouchInterface {
 				             numOfInfiniteStage + " but in array only have: " + infiniteStageArray.Length);
 			}
 			for (int i = 0; i < numOfInfiniteStage; ++i) {
-				Transform infiniteTransform = (Transform)stageIconsTransform.Find ("Infinite_" + (i + 1).ToString ());
+				Transform infiniteTransform = stageIconsTransform.Find ("Infinite_" + (i + 1).ToString ());
 				CRLog.L ("Stage(" + i + ") : Name=> " + infiniteTransform + "  / infiniteStageArray : " + infiniteStageArray [i]);
 				if (infiniteTransform != null) {
 					EasyMotion2D.SpriteRenderer normalRenderer = infiniteTransform.Find ("Normal").GetComponent<EasyMotion2D.SpriteRenderer> ();

@@ -81,7 +81,7 @@ public sealed class StoneGolemJumpController : BaseSkillController,
 		_currentAnimation	= 0;
 
 		_targetTransform	= target;
-		_targetController	= ((Component)target).GetComponent<CharacterBehaviorController>();
+		_targetController	= target.GetComponent<CharacterBehaviorController>();
 		
 		_attackModule.Stop();	// 공격 정지
 		_moveModule.Stop();		// 이동 정지

@@ -387,7 +387,7 @@ public class CharacterBehaviorController : MonoBehaviour, IAnimationModuleListen
 	private void SetCharacterData(CharacterType type) {
 		BaseCharacterData characterData = CharacterDataPool.instance.GetCharacterData(type);
 		if(characterData.cloneAvailable) {
-			this._characterData = characterData.Clone() as BaseCharacterData;
+			this._characterData = characterData.Clone();
 		} else {
 			this._characterData = characterData;
 		}
