@@ -77,21 +77,19 @@ public class ForgeSellList : PageList
             MainFrameRenderer.Clear();
             MainSelectRenderer.Clear();
             
-            {
-                if (j < _dataArray.Length && _dataArray[j] != null) {
-                    MainImageRenderer.AttachSprite(_dataArray[j].sprite);
-                } else {
-                    MainImageRenderer.AttachSprite(noSelectItemSprite);
-                }
-
-                MainSelectRenderer.AttachSprite(mainSelectSprite);
-                MainFrameRenderer.AttachSprite(frameSprite);
-
-                MainFrameRenderer.depth = 37;
-                MainImageRenderer.depth = 38;
-                MainSelectRenderer.depth = 36;
-                MainImageRenderer.anchor = SpriteRendererAnchor.MiddleCenter;
+            if (j < _dataArray.Length && _dataArray[j] != null) {
+                MainImageRenderer.AttachSprite(_dataArray[j].sprite);
+            } else {
+                MainImageRenderer.AttachSprite(noSelectItemSprite);
             }
+
+            MainSelectRenderer.AttachSprite(mainSelectSprite);
+            MainFrameRenderer.AttachSprite(frameSprite);
+
+            MainFrameRenderer.depth = 37;
+            MainImageRenderer.depth = 38;
+            MainSelectRenderer.depth = 36;
+            MainImageRenderer.anchor = SpriteRendererAnchor.MiddleCenter;
 
             _listItems[j] = new GridItemComponent(currentTransform, MainImageRenderer, MainFrameRenderer, MainSelectRenderer, null);
 
