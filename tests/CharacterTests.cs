@@ -82,6 +82,30 @@ public class CharacterTests
 		Assert.Empty(EngineHost.exceptions);
 	}
 
+	// A monster's character data is a clone of its pool's; releasing that clone once the monster is gone leaves the
+	// next one of its kind its skill set and its passive's dynamic ability.
+	[Fact]
+	public void ReleasingAMonstersClonedDataLeavesTheNextOfItsKindItsSkills()
+	{
+		CharacterManager characters = BattleTests.OpenBattle(CharacterType.Skeleton_Archer, CharacterType.Troll_Archer);
+		foreach (EnemyType type in new[] { EnemyType.Skeleton_Archer, EnemyType.Troll_Archer })
+		{
+			CharacterBehaviorController first = characters.MakeEnemy(type, 1).GetComponent<CharacterBehaviorController>();
+			BaseCharacterData data = first.characterData;
+			string[] skills = SkillsOf(first);
+			int abilities = data.dynamicPassiveAbilityList.Count;
+			UnityEngine.Object.Destroy(first.gameObject);
+			EngineHost.Step(1f / 30f);
+			data.ReleaseSelf();
+
+			CharacterBehaviorController next = characters.MakeEnemy(type, 1).GetComponent<CharacterBehaviorController>();
+			Assert.Equal(skills, SkillsOf(next));
+			Assert.Equal(abilities, next.characterData.dynamicPassiveAbilityList.Count);
+			Assert.All(next.characterData.passiveSkillSet, set => Assert.NotNull(set.skillData));
+		}
+		Assert.Empty(EngineHost.exceptions);
+	}
+
 	static void AssertLoaded(CharacterBehaviorController character)
 	{
 		Assert.Equal(SkillSet(character.characterData), SkillsOf(character));

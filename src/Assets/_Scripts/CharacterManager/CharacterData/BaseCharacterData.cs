@@ -598,9 +598,9 @@ public abstract class BaseCharacterData : BaseObjectData {
 		_attackRangeType = original._attackRangeType;
 		_rangeHitType = original._rangeHitType;
 		_isBoss = original._isBoss;
-		_activeSkillSet = original._activeSkillSet;
-		_passiveSkillSet = original._passiveSkillSet;
-		_dynamicPassiveAbilityList = original._dynamicPassiveAbilityList;
+		_activeSkillSet = original._activeSkillSet.ConvertAll(set => set.Clone());
+		_passiveSkillSet = original._passiveSkillSet.ConvertAll(set => set.Clone());
+		_dynamicPassiveAbilityList = original._dynamicPassiveAbilityList.ConvertAll(set => new DynamicPassiveAbilitySet(set.ability));
 		_equippedItems = null;
 		
 		_status = original._status.Clone();

@@ -61,6 +61,14 @@ public sealed class ActiveSkillSet
     #endregion
 
 	/// <summary>
+	/// 복제 함수 (스킬 데이터는 공유)
+	/// </summary>
+	public ActiveSkillSet Clone()
+	{
+        return (ActiveSkillSet)MemberwiseClone();
+	}
+
+	/// <summary>
 	/// 소멸자
 	/// </summary>
 	public void ReleaseSelf()

@@ -31,6 +31,14 @@ public sealed class PassiveSkillSet
     #endregion
 
     /// <summary>
+    /// 복제 함수 (스킬 데이터는 공유)
+    /// </summary>
+    public PassiveSkillSet Clone()
+    {
+        return (PassiveSkillSet)MemberwiseClone();
+    }
+
+    /// <summary>
     /// 소멸자
     /// </summary>
     public void ReleaseSelf()
