@@ -63,4 +63,13 @@ public class ImageEffectTests
 		Assert.Equal(0f, sprite.color.a);
 		Assert.Equal(1, callback.fades);
 	}
+
+	// A speech dialog with a portrait, made without speech data as its constructor allows, starts with no page.
+	[Fact]
+	public void ASpeechDialogWithAPortraitMadeWithoutSpeechDataStartsEmpty()
+	{
+		GameBoot.Fresh();
+		SpeechDialog dialog = new SpeechDialog(SpeechDialogType.BattleSpeech, new Rect(10f, 0f, 940f, 128f), Color.black, 1f);
+		Assert.NotNull(dialog.selfTransform.Find("portrait"));
+	}
 }

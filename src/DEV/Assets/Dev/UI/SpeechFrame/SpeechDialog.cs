@@ -230,7 +230,7 @@ public class SpeechDialog : FrameDialog, IImageEffectCallback
 			Rect nameTagRect = new Rect( rect.x + offsetX, rect.y + rect.height, lengthX, lengthY );
 			Color nameTagColor = new Color( bgColor.r, bgColor.g, bgColor.b, 0.8f );
 
-			this._speechPortrait = new SpeechPortrait( IllustAssetGroupType.Nothing, portraitDepth, this._posX, speechData._mirrored, speechData._position, this._selfTransform );
+			this._speechPortrait = new SpeechPortrait( IllustAssetGroupType.Nothing, portraitDepth, this._posX, speechData != null && speechData._mirrored, speechData != null ? speechData._position : IllistHArea.Left, this._selfTransform );
 
 			if( true == haveNameTag )	this._speechNameTag = new SpeechNameTag( string.Empty, nameTagTextDepth, nameTagRect, nameTagColor, alpha, this._selfTransform );
 		}
