@@ -64,6 +64,26 @@ public class ImageEffectTests
 		Assert.Equal(1, callback.fades);
 	}
 
+	// A background compound sprite asked to fade through its base type fades its backgrounds with it: in to its own
+	// background alpha, and out to nothing, destroyed when the fade out says so.
+	[Fact]
+	public void ABackgroundCompoundSpriteFadesItsBackgroundsWithItsSprites()
+	{
+		GameBoot.Fresh();
+		EasyMotion2D.SpriteRenderer background = new GameObject("Background").AddComponent<EasyMotion2D.SpriteRenderer>();
+		CompoundSpriteBG compound = new CompoundSpriteBG(0.5f);
+		compound.AddBg(background);
+		CompoundObject<EasyMotion2D.SpriteRenderer> asBase = compound;
+
+		asBase.FadeIn(0.25f, 1f, 0f);
+		EngineHost.Run(1f);
+		Assert.Equal(0.5f, background.color.a);
+		asBase.FadeOut(0.25f, 0f, 0f, true);
+		EngineHost.Run(1f);
+		Assert.Null(GameObject.Find("Background"));
+		Assert.Empty(EngineHost.exceptions);
+	}
+
 	// A speech dialog with a portrait, made without speech data as its constructor allows, starts with no page.
 	[Fact]
 	public void ASpeechDialogWithAPortraitMadeWithoutSpeechDataStartsEmpty()

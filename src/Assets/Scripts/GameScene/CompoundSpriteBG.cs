@@ -41,7 +41,7 @@ public class CompoundSpriteBG : CompoundSprite
 		_bgSprites.Add(renderer);
 	}
 	
-	new protected void FadeIn(float duration, float destValue, float delay)
+	override public void FadeIn(float duration, float destValue, float delay)
 	{
 		foreach(EasyMotion2D.SpriteRenderer renderer in _bgSprites) {
 			IEFadeData data = new IEFadeData(ImageObjectType.Sprite, renderer, null, duration, _bgAlpha, delay, false, true);
@@ -51,7 +51,7 @@ public class CompoundSpriteBG : CompoundSprite
 		base.FadeIn(duration, destValue, delay);
 	}
 	
-	new protected void FadeOut(float duration, float destValue, float delay, bool destroy)
+	override public void FadeOut(float duration, float destValue, float delay, bool destroy)
 	{
 		foreach(EasyMotion2D.SpriteRenderer renderer in _bgSprites) {
 			IEFadeData data = new IEFadeData(ImageObjectType.Sprite, renderer, null, duration, 0.0f, delay, destroy, true);
