@@ -251,7 +251,7 @@ public class BarrackSlotDialog : FrameDialog, ITouchInterface
                     itemArmorType = ListElementType.ItemArmorHeavy;
                     break;
                 case ClassType.Wizard:
-                    itemWeaponType = ListElementType.ItemWeaponArcher;
+                    itemWeaponType = ListElementType.ItemWeaponWizard;
                     itemArmorType = ListElementType.ItemArmorRobe;
                     break;
             }
