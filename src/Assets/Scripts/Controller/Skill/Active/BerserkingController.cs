@@ -75,7 +75,7 @@ public sealed class BerserkingController : BaseSkillController, IAnimationModule
 		int decHp = (_statusData.currentHp > tempVal) ? tempVal : _statusData.currentHp - 1;
 		effectVal = decHp * -1;
 		_sendingData.conditionEffectList[0].effectValue = effectVal;
-		_sendingData.conditionEffectList[0].valueType = ApplicationValueType.Percent;
+		_sendingData.conditionEffectList[0].valueType = ApplicationValueType.Constant;
 
 		effectVal = _skillData.powerUpPercent;
 		_sendingData.conditionEffectList[1].effectValue = effectVal;
